@@ -1,0 +1,35 @@
+using System;
+using System.Windows;
+using Drabera.Logic;
+
+namespace Drabera
+{
+    public partial class ImportWindow
+    {
+        public ImportWindow()
+        {
+            this.InitializeComponent();
+        }
+
+        private void btnYes_Click(object sender, RoutedEventArgs e)
+        {
+            Runtime.CallAfter(2000, new Action(this.Work), true);
+        }
+
+        private void Work()
+        {
+            UpdateManager.ImportOldVersionDB(false);
+            this.Dispatcher.BeginInvoke(new Action(RaiseFinish));
+        }
+
+        private void RaiseFinish()
+        {
+            DialogResult = true;
+        }
+
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+    }
+}
