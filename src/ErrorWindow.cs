@@ -5,7 +5,6 @@ using Microsoft.Expression.Interactivity;
 using Drabera.Logic;
 using Drabera.Properties;
 using Drabera.RubiServer;
-using Drabera.Styles.Interactivity;
 using Utility = Drabera.Logic.Utility;
 
 namespace Drabera
@@ -31,7 +30,7 @@ namespace Drabera
             switch (eventArgs)
             {
                 case ResultStatus.ConnectFailure:
-                    this.lblSendError.Text = Resources.ConnectToInternetError;
+                    this.lblSendError.Text = Properties.Resources.ConnectToInternetError;
                     break;
             }
 

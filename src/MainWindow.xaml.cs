@@ -109,7 +109,7 @@ namespace Drabera
                 {
                     // The callback below still runs when the sync fails or reports no changes, so
                     // a forced-sync requester always hears back.
-                    if (result == ResultStatus.SUCCESS && syncChanges != null)
+                    if (result == ResultStatus.Succeed && syncChanges != null)
                     {
                         if (syncChanges.NewMsgCount > 0)
                         {
@@ -200,7 +200,7 @@ namespace Drabera
                         {
                             Sync();
                         }
-                    }, disableCloseButton: false);
+                    }, alarm: false);
                 }
                 else
                 {

@@ -6,8 +6,7 @@ using System.Windows.Markup;
 using System.Windows.Media.Animation;
 using Microsoft.Expression.Interactivity;
 using Microsoft.Expression.Interactivity.Core;
-using Drabera.Controls.Travel;
-using Drabera.Logic.AdsManager;
+using static Drabera.Logic.AdsManager;
 
 namespace Drabera
 {

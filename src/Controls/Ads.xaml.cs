@@ -8,7 +8,7 @@ using Drabera.Logic;
 
 using Microsoft.Win32;
 using Microsoft.Expression.Interactivity;
-using Drabera.Logic.AdsManager;
+using static Drabera.Logic.AdsManager;
 
 namespace Drabera.Controls
 {

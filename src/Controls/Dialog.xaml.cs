@@ -63,15 +63,15 @@ namespace Drabera.Controls
             this.OnStateChanged(this, null);
             if (e == DialogState.Show)
             {
-                Show();
+                ShowContent();
             }
             else
             {
-                Hide();
+                HideContent();
             }
             VisualStateUtilities.GoToState(this.LayoutRoot, _state.ToString(), true);
         }
-        private void Show()
+        private void ShowContent()
         {
             if (_isAlarm)
             {
@@ -123,7 +123,7 @@ namespace Drabera.Controls
                 });
 
         }
-        private void Hide()
+        private void HideContent()
         {
             Utility.PlaySound(Config.ClickSound);
             Runtime.CallAfter(10, delegate

@@ -1,9 +1,8 @@
 using Microsoft.Expression.Interactivity;
 using Microsoft.Win32;
-using Rubi;
+using static Drabera.Controls.Rubi;
 using Drabera.Data;
 using Drabera.Logic;
-using Drabera.Logic.Action;
 using Drabera.Properties;
 using Drabera.RubiServer;
 using System;

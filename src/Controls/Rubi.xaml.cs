@@ -707,7 +707,7 @@ namespace Drabera.Controls
 
 		private void _updater_OnStateChanged(object sender, EventArgs e)
 		{
-			if(this._updater.State == Updater.UpdaterState.HideInitialized)
+			if(this._updater.State == Updater.UpdaterState.Hide)
 			{
 				this.ShowRubiMode(false);
 			}
@@ -725,7 +725,7 @@ namespace Drabera.Controls
 
 		private void _write_OnStateChanged(object sender, EventArgs e)
 		{
-			if (this._write.State == Write.WriteState.HideInitialized)
+			if (this._write.State == Write.WriteState.Hide)
 			{
 				this.ShowRubiMode(false);
 			}
@@ -746,7 +746,7 @@ namespace Drabera.Controls
 		#region Calendarを表示しなおしたときの処理
 		private void _calendar_OnStateChanged(object sender, EventArgs e)
 		{
-			if (this._calendar.State == Calendar.CalendarState.HideInitialized)
+			if (this._calendar.State == Calendar.CalendarState.Hide)
 			{
 				this.ShowRubiMode(false);
 			}
@@ -759,7 +759,7 @@ namespace Drabera.Controls
 			// Ads are only tried when a list is closing and exactly WaitAdsCounter lists have been
 			// shown since the last try; the counter then restarts and the wait is re-read from
 			// Config.
-			if (!this._stopAdsInterval && arg == Exp.ExpState.HideInitialized
+			if (!this._stopAdsInterval && arg == Exp.ExpState.Hide
 				&& this._expressionIntervalCounter == this.WaitAdsCounter)
 			{
 				this._expressionIntervalCounter = 0;
@@ -776,7 +776,7 @@ namespace Drabera.Controls
 		#region エクスプレッションを表示しなおしたときの処理
 		private void _expressions_OnStateChanged(object sender, EventArgs e)
 		{
-			if (_expressions.State == Exp.ExpState.HideInitialized)
+			if (_expressions.State == Exp.ExpState.Hide)
 			{
 				if (!this._stopAdsInterval)
 				{
@@ -792,7 +792,7 @@ namespace Drabera.Controls
 		#region モジュールを表示しなおしたときの処理
 		private void _options_OnStateChanged(object sender, EventArgs e)
 		{
-			if (_options.State == Options.OptionsState.HideInitialized)
+			if (_options.State == Options.OptionsState.Hide)
 			{
 				this.ShowRubiMode(false);
 			}
@@ -810,7 +810,7 @@ namespace Drabera.Controls
 
 		private void _dialog_OnStateChanged(object sender, EventArgs e)
 		{
-			if (_dialog.State == Dialog.DialogState.HideInitialized)
+			if (_dialog.State == Dialog.DialogState.Hide)
 			{
 				this.ShowRubiMode(false);
 			}
@@ -818,7 +818,7 @@ namespace Drabera.Controls
 
 		private void _ads_OnStateChanged(object sender, EventArgs e)
 		{
-			if (_ads.State == Ads.AdsState.HideInitialized)
+			if (_ads.State == Ads.AdsState.Hide)
 			{
 				this.ShowRubiMode(false);
 			}

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.IO;
 using System.Windows.Media;
 using Drabera.Data;
-using Drabera.Controls.Rubi;
+using static Drabera.Controls.Rubi;
 using Microsoft.Win32;
 using System.Windows.Forms;
 

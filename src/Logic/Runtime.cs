@@ -16,7 +16,7 @@ namespace Drabera.Logic
             Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
         }
 
-        public static Thread CallAfter(int milliseconds, Action func, bool withoutDispatcher = false)
+        public static Thread CallAfter(int milliseconds, Action func, bool isAsync = false)
         {
             var tread = new Thread(() =>
             {
@@ -24,9 +24,9 @@ namespace Drabera.Logic
                 {
                     Thread.Sleep(milliseconds);
                 }
-                // With withoutDispatcher the callback runs on this worker thread, so it must not
+                // With isAsync the callback runs on this worker thread, so it must not
                 // touch WPF objects.
-                if (withoutDispatcher)
+                if (isAsync)
                 {
                     func();
                 }

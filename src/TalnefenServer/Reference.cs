@@ -1,4 +1,4 @@
-namespace Drabera.TalnefenServer
+namespace Drabera.RubiServer
 {
 	using System.CodeDom.Compiler;
 	using System.Diagnostics;
@@ -1074,6 +1074,62 @@ namespace Drabera.TalnefenServer
 			{
 				RaiseExceptionIfNecessary();
 				return (ResultStatus?)(results[0]);
+			}
+		}
+	}
+
+	/// <remarks />
+	[GeneratedCode("System.Web.Services", "4.0.30319.17929")]
+	[DesignerCategory("code")]
+	[DebuggerStepThrough]
+	public class LoginCompletedEventArgs : AsyncCompletedEventArgs
+	{
+		private object[] results;
+
+		/// <remarks />
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal LoginCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
+			: base(exception, cancelled, userState)
+		{
+			this.results = results;
+		}
+
+		/// <remarks />
+		public LoginResult Result
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				RaiseExceptionIfNecessary();
+				return (LoginResult)results[0];
+			}
+		}
+	}
+
+	/// <remarks />
+	[GeneratedCode("System.Web.Services", "4.0.30319.17929")]
+	[DesignerCategory("code")]
+	[DebuggerStepThrough]
+	public class SyncCompletedEventArgs : AsyncCompletedEventArgs
+	{
+		private object[] results;
+
+		/// <remarks />
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal SyncCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
+			: base(exception, cancelled, userState)
+		{
+			this.results = results;
+		}
+
+		/// <remarks />
+		public SyncResult Result
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				RaiseExceptionIfNecessary();
+				return (SyncResult)results[0];
 			}
 		}
 	}

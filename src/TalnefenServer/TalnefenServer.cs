@@ -2,7 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-namespace Drabera.TalnefenServer
+namespace Drabera.RubiServer
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
     public delegate void CheckoutCompletedEventHandler(object sender, CheckoutCompletedEventArgs e);
@@ -48,4 +48,12 @@ namespace Drabera.TalnefenServer
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
     public delegate void SyncCompletedEventHandler(object sender, SyncCompletedEventArgs e);
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    public delegate void ReportErrorCompletedEventHandler(object sender, ReportErrorCompletedEventArgs e);
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    public delegate void RegisterCompletedEventHandler(object sender, RegisterCompletedEventArgs e);
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    public delegate void LoginCompletedEventHandler(object sender, LoginCompletedEventArgs e);
 }

@@ -1,4 +1,4 @@
-namespace Drabera.TalnefenServer {
+namespace Drabera.RubiServer {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.ComponentModel.DesignerCategory("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="ClientSvcSoap", Namespace="http://clientsvc.example/")]
@@ -33,7 +33,7 @@ namespace Drabera.TalnefenServer {
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ClientSvc() {
-            this.Url = global::Drabera.Properties.Settings.Default.Drabera_TalnefenServer_ClientSvc;
+            this.Url = global::Drabera.Properties.Settings.Default.Drabera_RubiServer_ClientSvc;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;
