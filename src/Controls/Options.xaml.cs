@@ -357,7 +357,7 @@ namespace Drabera.Controls
                 // is not allowed in file names.
                 Utility.PDateTimeData d = Utility.GregorianToJalaliDate(DateTime.Now);
                 dlg.FileName = "Rubi-Backup-" + d.ShortDate.Replace("/", "-") + ".zip";
-                dlg.Filter = "فایل Zip|.zip";
+                dlg.Filter = "فایل Zip|*.zip";
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     bool succeed = BackupManager.BackupNow(dlg.FileName);
@@ -374,7 +374,7 @@ namespace Drabera.Controls
             PlayClickSound();
             using (var dlg = new System.Windows.Forms.OpenFileDialog())
             {
-                dlg.Filter = "فایل Zip|.zip";
+                dlg.Filter = "فایل Zip|*.zip";
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     int result = BackupManager.ImportBackup(dlg.FileName);
@@ -622,6 +622,7 @@ namespace Drabera.Controls
                 Properties.Resources.AllowForCharacterText : Properties.Resources.NotAllowForCharacterText;
             lblAllowUpgrade.Text = (Config.Account.AllowUpgrade) ?
                 Properties.Resources.AllowForCharacterText : Properties.Resources.NotAllowForCharacterText;
+            popupPermissions.IsOpen = true;
         }
 
         void DoSync()

@@ -19,7 +19,7 @@ namespace Drabera.Logic
                 // The copy goes to a unique temp file so that compression never reads the live
                 // database file directly.
                 var tmpFilename = Config.TempDir + System.Guid.NewGuid().ToString();
-                File.Copy(AppDomain.CurrentDomain.BaseDirectory + @"Data\RubiDB.html", tmpFilename);
+                File.Copy(Config.DBFile, tmpFilename);
                 Utility.CompressToGzipFile(tmpFilename, destFilename);
                 File.Delete(tmpFilename);
                 return true;

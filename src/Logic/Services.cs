@@ -79,7 +79,6 @@ namespace Drabera.Logic
                     using (ClientSvc svc = new ClientSvc())
                     {
                         svc.Timeout = 60000;
-                        svc.Url = "https://api.service.example/client";
                         svc.CookieContainer = cookieContainer;
 
                         CheckoutResult checkout = svc.Checkout();
@@ -143,7 +142,6 @@ namespace Drabera.Logic
                     using (ClientSvc svc = new ClientSvc())
                     {
                         svc.Timeout = 60000;
-                        svc.Url = "https://api.service.example/client";
                         svc.CookieContainer = cookieContainer;
 
                         CheckoutResult checkout = svc.Checkout();
@@ -187,7 +185,6 @@ namespace Drabera.Logic
                     using (ClientSvc svc = new ClientSvc())
                     {
                         svc.Timeout = 60000;
-                        svc.Url = "https://api.service.example/client";
                         svc.CookieContainer = cookieContainer;
 
                         CheckoutResult checkout = svc.Checkout();
@@ -251,7 +248,6 @@ namespace Drabera.Logic
                     using (ClientSvc svc = new ClientSvc())
                     {
                         svc.Timeout = 60000;
-                        svc.Url = "https://api.service.example/client";
                         svc.CookieContainer = cookieContainer;
 
                         CheckoutResult checkout = svc.Checkout();
@@ -429,7 +425,6 @@ namespace Drabera.Logic
                     using (ClientSvc svc = new ClientSvc())
                     {
                         svc.Timeout = 60000;
-                        svc.Url = "https://api.service.example/client";
                         svc.CookieContainer = cookieContainer;
 
                         CheckoutResult checkout = svc.Checkout();

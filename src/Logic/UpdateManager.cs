@@ -130,7 +130,7 @@ namespace Drabera.Logic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool OldVersionInstalled()
         {
-            ProductInstallation prd = new Microsoft.Deployment.WindowsInstaller.ProductInstallation("Drabera");
+            ProductInstallation prd = new Microsoft.Deployment.WindowsInstaller.ProductInstallation(prductGuid);
             return prd.IsInstalled;
         }
 
@@ -140,7 +140,7 @@ namespace Drabera.Logic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ImportOldVersionDB(bool unadvised = false)
         {
-            ProductInstallation prd = new Microsoft.Deployment.WindowsInstaller.ProductInstallation("Drabera");
+            ProductInstallation prd = new Microsoft.Deployment.WindowsInstaller.ProductInstallation(prductGuid);
             if (!prd.IsInstalled)
                 return;
             try
