@@ -120,9 +120,8 @@ namespace Drabera.Controls {
                         // Cleared before the delete so a later tick in the same minute cannot
                         // raise the alarm twice.
                         this.alarmTime = null;
-                        // DeleteEvent removes the row for selectedYear/selectedMonth/selectedDay
-                        // (the last clicked cell), not the row for the date just alarmed.
-                        this.DeleteEvent();
+                        // Removes today's reminder, the one just alarmed.
+                        this.DeleteEvent(year, month, day);
                     }
                 }
             }
@@ -402,19 +401,19 @@ namespace Drabera.Controls {
         private int GetDayColumn(string wDay) {
             switch (wDay) {
                 case "یکشنبه":
-                    return 0;
-                case "دوشنبه":
                     return 1;
-                case "سه شنبه":
+                case "دوشنبه":
                     return 2;
-                case "چهارشنبه":
+                case "سه شنبه":
                     return 3;
-                case "پنجشنبه":
+                case "چهارشنبه":
                     return 4;
-                case "جمعه":
+                case "پنجشنبه":
                     return 5;
-                case "شنبه":
+                case "جمعه":
                     return 6;
+                case "شنبه":
+                    return 0;
             }
             return 0;
         }
@@ -1154,8 +1153,8 @@ namespace Drabera.Controls {
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Day_MouseLeftButtonDown(object e, System.Windows.Input.MouseButtonEventArgs o) {
-            this.selectedCellName = System.Text.RegularExpressions.Regex.Replace(((System.Windows.Controls.Grid)(e)).Name, "gridDay", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            System.Windows.Shapes.Rectangle clickedGrey = (this.FindName("RectangleShanbe" + this.selectedCellName) as System.Windows.Shapes.Rectangle);
+            this.selectedCellName = System.Text.RegularExpressions.Regex.Replace(((System.Windows.Controls.Grid)(e)).Name, "^Grid", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            System.Windows.Shapes.Rectangle clickedGrey = (this.FindName("Rectangle" + this.selectedCellName) as System.Windows.Shapes.Rectangle);
             // Style references are compared by identity with the shared resource instances. Cells
             // drawn in those two styles open no editor.
             if (((clickedGrey.Style == this.FindResource("NakhodDay")) 
@@ -1167,7 +1166,7 @@ namespace Drabera.Controls {
             // back from the cell text.
             this.selectedYear = this.currentYear;
             this.selectedMonth = this.currentMonth;
-            this.selectedDay = Drabera.Logic.Extensions.convertToInteger((this.FindName("TextBlockShanbe" + this.selectedCellName) as System.Windows.Controls.TextBlock).Text);
+            this.selectedDay = Drabera.Logic.Extensions.convertToInteger((this.FindName("TextBlock" + this.selectedCellName) as System.Windows.Controls.TextBlock).Text);
             // The Gregorian and lunar parts of the selection are worked out again from the Solar
             // date rather than parsed from the cell text.
             System.DateTime kmehesab = this.persianCalendar.ToDateTime(this.selectedYear, this.selectedMonth, this.selectedDay, 1, 1, 1, 1);
@@ -1177,9 +1176,9 @@ namespace Drabera.Controls {
             this.selectedHijriYear = this.hijriCalendar.GetYear(kmehesab);
             this.selectedHijriMonth = this.hijriCalendar.GetMonth(kmehesab);
             this.selectedHijriDay = this.hijriCalendar.GetDayOfMonth(kmehesab);
-            this.TextBlockSelectedDateShamsi.Text = ((this.FindName("TextBlockShanbe" + this.selectedCellName) as System.Windows.Controls.TextBlock).Text + " " + this.TextBlockThisMonth.Text);
-            this.TextBlockSelectedDateMiladi.Text = ((this.FindName("TextBlockMiladi" + this.selectedCellName + "Shanbe") as System.Windows.Controls.TextBlock).Text);
-            this.TextBlockSelectedDateHijri.Text = ((this.FindName("TextBlockHijri" + this.selectedCellName + "Shanbe") as System.Windows.Controls.TextBlock).Text);
+            this.TextBlockSelectedDateShamsi.Text = ((this.FindName("TextBlock" + this.selectedCellName) as System.Windows.Controls.TextBlock).Text + " " + this.TextBlockThisMonth.Text);
+            this.TextBlockSelectedDateMiladi.Text = ((this.FindName("TextBlock" + this.selectedCellName + "Miladi") as System.Windows.Controls.TextBlock).Text);
+            this.TextBlockSelectedDateHijri.Text = ((this.FindName("TextBlock" + this.selectedCellName + "Hijri") as System.Windows.Controls.TextBlock).Text);
             // Delete is offered only when a non-holiday reminder already exists for the day.
             // Holiday rows never enable it.
             this.btnDelete.IsEnabled = this.HasEvent(this.selectedYear, this.selectedMonth, this.selectedDay, true);
@@ -1259,7 +1258,7 @@ namespace Drabera.Controls {
                 // read the saved row.
                 entity.SaveChanges();
             }
-            System.Windows.Shapes.Rectangle clickedGrey = (this.FindName(("RectangleShanbe" + this.selectedCellName)) as System.Windows.Shapes.Rectangle);
+            System.Windows.Shapes.Rectangle clickedGrey = (this.FindName(("Rectangle" + this.selectedCellName)) as System.Windows.Shapes.Rectangle);
             if (this.IsHoliday(this.selectedYear, this.selectedMonth, this.selectedDay)) {
                 clickedGrey.Style = (this.FindResource("EventAnotherMonthNakhod") as System.Windows.Style);
             }
@@ -1279,24 +1278,31 @@ namespace Drabera.Controls {
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void DeleteEvent() {
+        private void DeleteEvent(int year, int month, int day) {
             using (Drabera.Data.RubiDB entity = Drabera.Data.RubiDB.Connect()) {
                 Drabera.Data.tblCalendarEvent dbRow = entity.tblCalendarEvents.Where(calendar => ((calendar.xIsHoliday == false) 
-                                && ((calendar.xYear == this.selectedYear) 
-                                && ((calendar.xMonth == this.selectedMonth) 
-                                && (calendar.xDay == this.selectedDay))))).FirstOrDefault();
+                                && ((calendar.xYear == year) 
+                                && ((calendar.xMonth == month) 
+                                && (calendar.xDay == day))))).FirstOrDefault();
                 if ((dbRow != null)) {
                     entity.tblCalendarEvents.DeleteObject(dbRow);
                     entity.SaveChanges();
                 }
             }
-            System.Windows.Shapes.Rectangle clickedGrey = (this.FindName(("RectangleShanbe" + this.selectedCellName)) as System.Windows.Shapes.Rectangle);
-            // Picks the style from the cell name, not from the date.
-            if (System.Text.RegularExpressions.Regex.IsMatch(this.selectedCellName, "Jome|Tnakhod", System.Text.RegularExpressions.RegexOptions.IgnoreCase)) {
-                clickedGrey.Style = (this.FindResource("NakhodDay") as System.Windows.Style);
-            }
-            else {
-                clickedGrey.Style = (this.FindResource("NormalDay") as System.Windows.Style);
+            // Only a clicked cell showing the deleted date is restyled here; FillMonth redraws
+            // every cell just after.
+            if (((this.selectedCellName != null) 
+                        && ((year == this.selectedYear) 
+                        && ((month == this.selectedMonth) 
+                        && (day == this.selectedDay))))) {
+                System.Windows.Shapes.Rectangle clickedGrey = (this.FindName(("Rectangle" + this.selectedCellName)) as System.Windows.Shapes.Rectangle);
+                // Picks the style from the cell name, not from the date.
+                if (System.Text.RegularExpressions.Regex.IsMatch(this.selectedCellName, "Jome|Tnakhod", System.Text.RegularExpressions.RegexOptions.IgnoreCase)) {
+                    clickedGrey.Style = (this.FindResource("NakhodDay") as System.Windows.Style);
+                }
+                else {
+                    clickedGrey.Style = (this.FindResource("NormalDay") as System.Windows.Style);
+                }
             }
             this.FillMonth(this.currentYear, this.currentMonth);
         }
@@ -1306,7 +1312,7 @@ namespace Drabera.Controls {
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BtnDelete_Click(object e, System.Windows.RoutedEventArgs o) {
-            this.DeleteEvent();
+            this.DeleteEvent(this.selectedYear, this.selectedMonth, this.selectedDay);
             Drabera.Logic.Utility.PlaySound(Drabera.Logic.Config.ClickSound, false);
             this.State = Drabera.Controls.Calendar.CalendarState.Hide;
         }

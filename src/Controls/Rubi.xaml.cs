@@ -43,7 +43,7 @@ namespace Drabera.Controls
 
 		#region Eventデリゲート
 		public event Action<Action> OnRequestSync;
-		public event Action<int /* 0 ... アドセンスサポート依頼 */ /* 1 ... エクスプレッション一覧 */ /* 2 ... 新しい投稿 */ /* 3 ... オプション設定 */ /* 4 ... ルビについて */> OnSelectMenu;
+		public event Action<int /* 0 ... エクスプレッション一覧 */ /* 1 ... 新しい投稿 */ /* 2 ... カレンダー */ /* 3 ... オプション設定 */ /* 4 ... 終了 */> OnSelectMenu;
 		#endregion
 
 		#region フィールド
