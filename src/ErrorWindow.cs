@@ -36,7 +36,7 @@ namespace Drabera
 
             if (!string.IsNullOrEmpty(this.lblSendError.Text))
             {
-                VisualStateUtilities.GoToState(this.LayoutRoot, "lblSendError", true);
+                VisualStateUtilities.GoToState(this.LayoutRoot, "SendErrorState", true);
                 return;
             }
             Close();
@@ -49,7 +49,7 @@ namespace Drabera
 
         private void TryReport()
         {
-            VisualStateUtilities.GoToState(this.LayoutRoot, "Waiting", true);
+            VisualStateUtilities.GoToState(this.LayoutRoot, "SendingState", true);
             Services.TryReportError(this.txtName.Text, this.txtEmail.Text, this.exception.ToString(), OnReportReceived);
         }
 
@@ -114,6 +114,11 @@ namespace Drabera
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
             Close();
+        }
+
+        private void btnReportErr_Click(object sender, RoutedEventArgs e)
+        {
+            VisualStateUtilities.GoToState(this.LayoutRoot, "Report", true);
         }
 
         private void btnRetry_Click(object sender, RoutedEventArgs e)

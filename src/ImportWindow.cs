@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using Microsoft.Expression.Interactivity;
 using Drabera.Logic;
 
 namespace Drabera
@@ -13,6 +14,7 @@ namespace Drabera
 
         private void btnYes_Click(object sender, RoutedEventArgs e)
         {
+            VisualStateUtilities.GoToState(this.LayoutRoot, "WaitingToImport", true);
             Runtime.CallAfter(2000, new Action(this.Work), true);
         }
 

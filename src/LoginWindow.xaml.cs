@@ -54,7 +54,7 @@ namespace Drabera
                 return;
             }
 
-            VisualStateUtilities.GoToState(LayoutRoot, "Waiting", true);
+            VisualStateUtilities.GoToState(LayoutRoot, "WaitingState", true);
             Services.TryLogin(txtLoginEmail.Text, txtLoginPassword.Password, result =>
             {
                 // The service callback may not run on the UI thread, so the result is marshalled
@@ -119,7 +119,7 @@ namespace Drabera
                     demystify4 .Seek(new TimeSpan(0, 0, 0, 27, 500));
                 }
 
-                VisualStateUtilities.GoToState(LayoutRoot, "Error", true);
+                VisualStateUtilities.GoToState(LayoutRoot, "ErrorState", true);
                 return;
             }
             
@@ -137,7 +137,7 @@ namespace Drabera
                 // The combined title and name fill the placeholder of RegisterOkMsg, after a fixed
                 // leading glyph and a space.
                 lblRegOK.Text = "\xf0f1 " + String.Format(Properties.Resources.RegisterOkMsg, name);
-                VisualStateUtilities.GoToState(LayoutRoot, "RegOK", true);
+                VisualStateUtilities.GoToState(LayoutRoot, "RegOKState", true);
                 return;
             }
             // Setting DialogResult closes a window opened with ShowDialog and makes ShowDialog
@@ -152,6 +152,7 @@ namespace Drabera
 
             // Switch to Register Mode
             registerMode = true;
+            VisualStateUtilities.GoToState(LayoutRoot, "Register", true);
             Runtime.CallAfter(250, () => txtRegName.Focus(), this.Dispatcher);
         }
 
@@ -166,7 +167,7 @@ namespace Drabera
                 return;
             }
 
-            VisualStateUtilities.GoToState(LayoutRoot, "Waiting", true);
+            VisualStateUtilities.GoToState(LayoutRoot, "WaitingState", true);
             // A gender index above 0 is sent as true, matching the Mrs title chosen in
             // ShowLoginResult.
             Services.TryRegister(
@@ -188,7 +189,13 @@ namespace Drabera
             Reset();
 
             // Switch to Login Mode
+            VisualStateUtilities.GoToState(LayoutRoot, "Login", true);
             Runtime.CallAfter(250, () => txtLoginEmail.Focus(), this.Dispatcher);
+        }
+
+        void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
         }
 
 
@@ -223,6 +230,7 @@ namespace Drabera
             Reset();
 
             // Switch to Login Mode
+            VisualStateUtilities.GoToState(LayoutRoot, "Login", true);
             Runtime.CallAfter(250, () => txtLoginEmail.Focus(), this.Dispatcher);
         }
 
