@@ -3,6 +3,8 @@ using System.Linq;
 using Drabera.Logic;
 using System.Data;
 using System.Configuration;
+using System.Data.SQLite;
+using System.IO;
 namespace Drabera.Data
 {
     public partial class RubiDB : ObjectContext
@@ -64,6 +66,15 @@ namespace Drabera.Data
         /// </summary>
         public static RubiDB Connect()
         {
+            // A missing database file is created, with the same key, from the schema script
+            // embedded in the exe, which also seeds the states, types and first expressions.
+            if (!File.Exists(Config.DBFile))
+                using (var xCon = new SQLiteConnection(string.Format("data source={0};password={1}", Config.DBFile, Config.DBK)))
+                using (var xCmd = new SQLiteCommand(new StreamReader(typeof(RubiDB).Assembly.GetManifestResourceStream("Drabera.Data.RubiDB.sql")).ReadToEnd(), xCon))
+                {
+                    xCon.Open();
+                    xCmd.ExecuteNonQuery();
+                }
             // The connection string resource is a format template: {0} receives the database file
             // path and {1} receives the key from Config.
             RubiDB xConnection = new RubiDB(string.Format(Drabera.Properties.Resources.ConnectionString, Config.DBFile, Config.DBK));

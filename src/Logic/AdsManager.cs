@@ -83,7 +83,7 @@ namespace Drabera.Logic
         /// </summary>
         public static void CheckAds()
         {
-            if (checking || !Config.AllowConnectToInternet) return;
+            if (checking) return;
             checking = true;
             Runtime.CallAfter(0, () =>
             {

@@ -220,8 +220,9 @@ namespace Drabera.Logic
                     dbConfigs.AddObject(new tblConfig { xKey = "RunCount", xValue = RunCount.ToString() });
                     // The version is stored with one decimal place, so 3.2 is stored as "3.2".
                     dbConfigs.AddObject(new tblConfig { xKey = "Version", xValue = String.Format("{0:0.0}", Version) });
-                    // SysCode and Version are written here. Load never reads them back.
-                    dbConfigs.AddObject(new tblConfig { xKey = "SysCode", xValue = SystemInfo.UniqeSysCode });
+                    // Key and Version are not read by Load: RubiDB.DBChecker and
+                    // BackupManager.ImportBackup check Key against this machine's code.
+                    dbConfigs.AddObject(new tblConfig { xKey = "Key", xValue = SystemInfo.UniqeSysCode });
                     dbConfigs.AddObject(new tblConfig { xKey = "AutoClose", xValue = AutoClose.ToString() });
                     dbConfigs.AddObject(new tblConfig { xKey = "LastDBSizeAfterVacuum", xValue = LastDBSizeAfterVacuum.ToString() });
                     dbConfigs.AddObject(new tblConfig { xKey = "AllowConnectToInternet", xValue = AllowConnectToInternet.ToString() });

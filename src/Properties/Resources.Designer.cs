@@ -51,7 +51,16 @@ namespace Drabera.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to A Companion to Your Efforts to Understand 1500 Hours of Contemporary English!.
+        ///   Looks up a localized string similar to Allowed.
+        /// </summary>
+        internal static string AllowForCharacterText {
+            get {
+                return ResourceManager.GetString("AllowForCharacterText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A Companion to Your Efforts to Understand Contemporary English!.
         /// </summary>
         internal static string AppDescription {
             get {
@@ -60,7 +69,7 @@ namespace Drabera.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Data Source=|DataDirectory|\Rubi.sqlite;Version=3;.
+        ///   Looks up a localized string similar to metadata=res://*/Drabera.Data.RubiDB.csdl|res://*/Drabera.Data.RubiDB.ssdl|res://*/Drabera.Data.RubiDB.msl;provider=System.Data.SQLite;provider connection string=&quot;data source={0};password={1}&quot;.
         /// </summary>
         internal static string ConnectionString {
             get {
@@ -78,11 +87,47 @@ namespace Drabera.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Default.
+        /// </summary>
+        internal static string DefaultFontFamily {
+            get {
+                return ResourceManager.GetString("DefaultFontFamily", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to username/email already exists.
         /// </summary>
         internal static string EmailExistError {
             get {
                 return ResourceManager.GetString("EmailExistError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} by {1}, {2}.
+        /// </summary>
+        internal static string ExpressionInfo {
+            get {
+                return ResourceManager.GetString("ExpressionInfo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Expression not found..
+        /// </summary>
+        internal static string ExpressionNotFound {
+            get {
+                return ResourceManager.GetString("ExpressionNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to How much do you like this expression?.
+        /// </summary>
+        internal static string HowMuchDoYouLikeThisExpression {
+            get {
+                return ResourceManager.GetString("HowMuchDoYouLikeThisExpression", resourceCulture);
             }
         }
         
@@ -114,11 +159,47 @@ namespace Drabera.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Mr. .
+        /// </summary>
+        internal static string Mr {
+            get {
+                return ResourceManager.GetString("Mr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mrs. .
+        /// </summary>
+        internal static string Mrs {
+            get {
+                return ResourceManager.GetString("Mrs", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Rubi needs to connect to the Internet for basic services, Would you like to continue?.
         /// </summary>
         internal static string NeedConnectToInternetQuestion {
             get {
                 return ResourceManager.GetString("NeedConnectToInternetQuestion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not allowed.
+        /// </summary>
+        internal static string NotAllowForCharacterText {
+            get {
+                return ResourceManager.GetString("NotAllowForCharacterText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Operator.
+        /// </summary>
+        internal static string Operator {
+            get {
+                return ResourceManager.GetString("Operator", resourceCulture);
             }
         }
         
@@ -132,7 +213,9 @@ namespace Drabera.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to An email has been sent to you for identifing email. please responde to email to be able to sign in.
+        ///   Looks up a localized string similar to Dear {0},
+        ///
+        ///An email has been sent to you for identifing email. please responde to email to be able to sign in.
         ///
         ///
         ///If you  have evidence that this account was created without your knowledge or if you have any problem in I dentifying process, please email us.
@@ -143,6 +226,24 @@ namespace Drabera.Properties {
         internal static string RegisterOkMsg {
             get {
                 return ResourceManager.GetString("RegisterOkMsg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Rubi version {0}.
+        /// </summary>
+        internal static string RubiVersionFormat {
+            get {
+                return ResourceManager.GetString("RubiVersionFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select your state.
+        /// </summary>
+        internal static string SelectYourStateText {
+            get {
+                return ResourceManager.GetString("SelectYourStateText", resourceCulture);
             }
         }
         
@@ -179,6 +280,24 @@ namespace Drabera.Properties {
         internal static string UnknownError {
             get {
                 return ResourceManager.GetString("UnknownError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User.
+        /// </summary>
+        internal static string User {
+            get {
+                return ResourceManager.GetString("User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You haven't permission to rate this expression..
+        /// </summary>
+        internal static string YouHaventPermissionRateThisExpression {
+            get {
+                return ResourceManager.GetString("YouHaventPermissionRateThisExpression", resourceCulture);
             }
         }
     }

@@ -1,0 +1,273 @@
+// Stands in for the product's sign-in and sync server (the ClientSvc SOAP service), which can't be
+// had. It answers SOAP 1.1 over HTTP for the six operations the client's ClientSvc proxy calls,
+// reading and writing the proxy's own data classes with XmlSerializer and encrypting with Drabera's
+// Utility, so the XML and the encryption match the client by construction. Accounts, sessions and
+// uploads live in memory; Data.xml beside it holds what Sync hands out; Errors.log keeps reports.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Web.Services.Protocols;
+using System.Xml;
+using System.Xml.Serialization;
+using Drabera.Logic;
+using Drabera.RubiServer;
+
+namespace ServerStandIn
+{
+    [XmlRoot(Namespace = "http://service.example/"), XmlType(Namespace = "http://service.example/")]
+    public class Data
+    {
+        public int SyncWait = 3600;
+        public int MaxSubmitRecord = 5;
+        public float? LatestVersion;
+        public string PatchDownloadLink;
+        [XmlArray(Namespace = "http://clientsvc.example/")]
+        public ExpressionTypeData[] ExpTypes = { };
+        public ExpressionClientData[] Exps = { };
+        public ClientAdsData[] Ads = { };
+    }
+
+    public class ClientSvcStandIn
+    {
+        class Account
+        {
+            public int ID, StateID, Rate;
+            public string Email, Password, Name, City = "";
+            public bool Gender, VIP, AllowUpgrade = true, AllowReview = true, AllowRate = true;
+            public string Permissions => $"{(VIP ? 1 : 0)}{(AllowUpgrade ? 1 : 0)}{(AllowReview ? 1 : 0)}{(AllowRate ? 1 : 0)}";
+        }
+
+        const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/", SessionCookie = "StandInSession";
+        readonly HttpListener listener = new HttpListener();
+        readonly string path, dir;
+        readonly Data data;
+        readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
+        readonly List<Account> accounts = new List<Account>();
+        public readonly List<ExpressionClientData> UploadedExps = new List<ExpressionClientData>();
+        public readonly List<ExpressionRateData> UploadedRates = new List<ExpressionRateData>();
+        readonly List<MessageClientData> messages = new List<MessageClientData>();
+        HttpListenerContext context;
+        string token;
+
+        public static void Main(string[] args)
+        {
+            Uri setting = new Uri(new ClientSvc().Url);
+            ClientSvcStandIn server = new ClientSvcStandIn(args.Length > 0 ? int.Parse(args[0]) : setting.Port, args.Length > 1 ? args[1] : setting.AbsolutePath);
+            server.Start();
+            Console.WriteLine($"RubiServer stand-in answers at {server.listener.Prefixes.First().TrimEnd('/')}{server.path}");
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        public ClientSvcStandIn(int port, string path, string dir = null)
+        {
+            this.path = path;
+            this.dir = dir ?? AppDomain.CurrentDomain.BaseDirectory;
+            using (Stream file = File.OpenRead(Path.Combine(this.dir, "Data.xml")))
+                data = (Data)new XmlSerializer(typeof(Data)).Deserialize(file);
+            foreach (ClientAdsData ad in data.Ads)
+                ad.LibFileSize = new FileInfo(Path.Combine(this.dir, ad.LibURL)).Length;
+            listener.Prefixes.Add($"http://localhost:{port}/");
+        }
+
+        public void Start()
+        {
+            listener.Start();
+            new Thread(() => { while (listener.IsListening) Answer(); }) { IsBackground = true }.Start();
+        }
+
+        public void Stop() => listener.Close();
+
+        /// <summary>
+        /// The stand-in answers unpaid (VIP 0); only a test's own call sets VIP.
+        /// </summary>
+        public void SetVip(string email, bool vip) => Find(email).VIP = vip;
+
+        void Answer()
+        {
+            try { context = listener.GetContext(); } catch (Exception) { return; }
+            string local = context.Request.Url.AbsolutePath;
+            if (context.Request.HttpMethod == "POST" && local.Equals(path, StringComparison.OrdinalIgnoreCase))
+                Soap();
+            else if (data.Ads.Any(a => a.LibURL == local.TrimStart('/')))
+                using (Stream file = File.OpenRead(Path.Combine(dir, local.TrimStart('/'))))
+                    file.CopyTo(context.Response.OutputStream);
+            else
+                context.Response.StatusCode = 404;
+            context.Response.Close();
+        }
+
+        /// <summary>
+        /// Reads the call the way the proxy writes it: the operation's parameters and return value,
+        /// with their attributes, under the namespaces of its SoapDocumentMethod attribute.
+        /// </summary>
+        void Soap()
+        {
+            XmlSerializer output = null;
+            object result;
+            try
+            {
+                XmlReader reader = XmlReader.Create(context.Request.InputStream);
+                reader.ReadToFollowing("Body", SoapNs);
+                reader.Read();
+                reader.MoveToContent();
+                MethodInfo call = typeof(ClientSvc).GetMethod(reader.LocalName);
+                SoapDocumentMethodAttribute soap = call?.GetCustomAttribute<SoapDocumentMethodAttribute>() ?? throw new NotSupportedException(reader.LocalName);
+                XmlReflectionImporter importer = new XmlReflectionImporter(soap.RequestNamespace);
+                XmlSerializer[] serializers = XmlSerializer.FromMappings(new XmlMapping[] {
+                    importer.ImportMembersMapping(call.Name, soap.RequestNamespace, call.GetParameters().Select(p => Member(p.Name, p.ParameterType, p)).ToArray(), true),
+                    importer.ImportMembersMapping(call.Name + "Response", soap.ResponseNamespace, new[] { Member(call.Name + "Result", call.ReturnType, call.ReturnParameter) }, true) });
+                result = GetType().GetMethod(call.Name).Invoke(this, (object[])serializers[0].Deserialize(reader));
+                output = serializers[1];
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+                context.Response.StatusCode = 500;
+                result = Utility.GetFirstException(e).Message;
+            }
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            using (XmlWriter writer = XmlWriter.Create(context.Response.OutputStream, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
+            {
+                writer.WriteStartElement("soap", "Envelope", SoapNs);
+                writer.WriteStartElement("soap", "Body", SoapNs);
+                if (output != null)
+                    output.Serialize(writer, new[] { result });
+                else
+                {
+                    writer.WriteStartElement("soap", "Fault", SoapNs);
+                    writer.WriteElementString("faultcode", "soap:Server");
+                    writer.WriteElementString("faultstring", (string)result);
+                }
+                writer.WriteEndDocument();
+            }
+        }
+
+        static XmlReflectionMember Member(string name, Type type, ICustomAttributeProvider attributes) =>
+            new XmlReflectionMember { MemberName = name, MemberType = type, XmlAttributes = new XmlAttributes(attributes) };
+
+        Account Find(string email) => accounts.FirstOrDefault(a => a.Email.Equals(email, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>
+        /// Decrypts the request's fields with the token its session got at Checkout; null when the
+        /// session is unknown or the data does not decrypt.
+        /// </summary>
+        string[] Open(string userData, int fields)
+        {
+            Cookie session = context.Request.Cookies[SessionCookie];
+            if (session == null || !sessions.TryGetValue(session.Value, out token)) return null;
+            try
+            {
+                string[] list = Utility.DecryptData(token, userData).Split('\n');
+                return list.Length >= fields ? list : null;
+            }
+            catch (Exception) { return null; }
+        }
+
+        public CheckoutResult Checkout()
+        {
+            string session = Guid.NewGuid().ToString("N");
+            context.Response.AppendCookie(new Cookie(SessionCookie, session, "/"));
+            sessions[session] = Guid.NewGuid().ToString("N");
+            return new CheckoutResult { Status = ResultStatus.Succeed, Token = sessions[session], Config = Utility.EncryptData(sessions[session], $"{data.SyncWait}\n{data.MaxSubmitRecord}") };
+        }
+
+        // system code, version, email, password, gender, name
+        public ResultStatus? Register(string userData)
+        {
+            string[] f = Open(userData, 6);
+            if (f == null) return ResultStatus.IllegalUse;
+            if (!Utility.IsValidEmailAddress(f[2]) || f[3] == "") return ResultStatus.RegisterFailed;
+            if (Find(f[2]) != null) return ResultStatus.EmailExist;
+            accounts.Add(new Account { ID = accounts.Count + 1, Email = f[2], Password = f[3], Gender = bool.Parse(f[4]), Name = f[5] });
+            return ResultStatus.Succeed;
+        }
+
+        // system code, version, email, password
+        public LoginResult Login(string userData)
+        {
+            string[] f = Open(userData, 4);
+            if (f == null) return new LoginResult { Status = ResultStatus.IllegalUse };
+            Account a = Find(f[2]);
+            if (a == null || a.Password != f[3]) return new LoginResult { Status = ResultStatus.LoginFailed };
+            return new LoginResult { Status = ResultStatus.Succeed, AccountData = Utility.EncryptData(token, $"{a.ID}\n{(a.Gender ? 1 : 0)}\n{a.Name}\n{a.StateID}\n{a.City}\n{a.Rate}\n{a.Permissions}") };
+        }
+
+        // system code, version, email, password, gender, name, state id, city, new password
+        public ResultStatus? SaveChanges(string userData)
+        {
+            string[] f = Open(userData, 9);
+            if (f == null) return ResultStatus.IllegalUse;
+            Account a = Find(f[2]);
+            if (a == null || a.Password != f[3]) return ResultStatus.LoginFailed;
+            a.Gender = bool.Parse(f[4]);
+            a.Name = f[5];
+            a.StateID = int.Parse(f[6]);
+            a.City = f[7];
+            if (f[8] != "") a.Password = f[8];
+            return ResultStatus.Succeed;
+        }
+
+        /// <summary>
+        /// UserData holds the system code and the server id (0 without an account). Each kept
+        /// expression raises its author's rate by one. Expressions and their types go only to
+        /// accounts with AllowUpgrade; a null date asks for everything.
+        /// </summary>
+        public SyncResult Sync(SyncRequestUserData request)
+        {
+            string[] f = Open(request.UserData, 2);
+            if (f == null) return new SyncResult { Status = ResultStatus.IllegalUse };
+            Account a = accounts.FirstOrDefault(x => x.ID.ToString() == f[1]);
+            DateTime now = DateTime.Now;
+            foreach (ExpressionClientData exp in request.UserExpList ?? new ExpressionClientData[0])
+            {
+                exp.ID = UploadedExps.Count + 1;
+                exp.CreateDate = exp.LastEditDate = now;
+                exp.From = a?.ID ?? 0;
+                exp.FromAccountName = a?.Name;
+                UploadedExps.Add(exp);
+                if (a != null) a.Rate++;
+            }
+            UploadedRates.AddRange(request.UserExpRateList ?? new ExpressionRateData[0]);
+            foreach (MessageClientData msg in request.UserMsgList ?? new MessageClientData[0])
+            {
+                msg.CreateDate = now;
+                msg.From = a?.ID ?? 0;
+                msg.FromAccountName = a?.Name;
+                messages.Add(msg);
+            }
+            bool upgrade = a?.AllowUpgrade == true;
+            Uri root = new Uri(context.Request.Url, "/");
+            SyncResponseData answer = new SyncResponseData
+            {
+                NewExpTypeList = upgrade ? data.ExpTypes.Where(t => t.LastEditDate > (request.LastExpTypeEditDate ?? DateTime.MinValue)).ToArray() : null,
+                NewExpList = upgrade ? data.Exps.Where(e => e.LastEditDate > (request.LastExpEditDate ?? DateTime.MinValue)).ToArray() : null,
+                NewAdsList = data.Ads.Where(d => d.LastEditDate > (request.LastAdsEditDate ?? DateTime.MinValue)).Select(d => new ClientAdsData
+                {
+                    ID = d.ID, LastEditDate = d.LastEditDate, ExpireAfter = d.ExpireAfter, ForAllAccess = d.ForAllAccess, Duration = d.Duration,
+                    ViewToUserCount = d.ViewToUserCount, Super = d.Super, LibURL = new Uri(root, d.LibURL).ToString(), LibFileSize = d.LibFileSize, Link = d.Link
+                }).ToArray(),
+                NewMessageList = a == null ? null : messages.Where(m => m.To == a.ID).ToArray(),
+                LatestVersion = data.LatestVersion,
+                PatchDownloadLink = data.PatchDownloadLink,
+                UserData = a == null ? null : Utility.EncryptData(token, $"{a.Rate}\n{a.Permissions}")
+            };
+            // A message is handed over once.
+            messages.RemoveAll(m => answer.NewMessageList?.Contains(m) == true);
+            return new SyncResult { Status = ResultStatus.Succeed, Data = answer };
+        }
+
+        // system code, version, name, email; the error text comes apart
+        public ResultStatus? ReportError(string userData, string error)
+        {
+            string[] f = Open(userData, 4);
+            if (f == null) return ResultStatus.IllegalUse;
+            File.AppendAllText(Path.Combine(dir, "Errors.log"), $"{DateTime.Now:u} {f[2]} <{f[3]}>, version {f[1]}, system {f[0]}\n{error}\n\n");
+            return ResultStatus.Succeed;
+        }
+    }
+}
