@@ -1289,12 +1289,9 @@ namespace Drabera.Controls {
                     entity.SaveChanges();
                 }
             }
-            // Only a clicked cell showing the deleted date is restyled here; FillMonth redraws
-            // every cell just after.
-            if (((this.selectedCellName != null) 
-                        && ((year == this.selectedYear) 
-                        && ((month == this.selectedMonth) 
-                        && (day == this.selectedDay))))) {
+            // No cell is selected when the alarm deletes a reminder before any click; FillMonth
+            // redraws every cell just after.
+            if ((this.selectedCellName != null)) {
                 System.Windows.Shapes.Rectangle clickedGrey = (this.FindName(("Rectangle" + this.selectedCellName)) as System.Windows.Shapes.Rectangle);
                 // Picks the style from the cell name, not from the date.
                 if (System.Text.RegularExpressions.Regex.IsMatch(this.selectedCellName, "Jome|Tnakhod", System.Text.RegularExpressions.RegexOptions.IgnoreCase)) {
