@@ -53,6 +53,7 @@ namespace ServerStandIn
         readonly List<MessageClientData> messages = new List<MessageClientData>();
         HttpListenerContext context;
         string token;
+        Thread answering;
 
         public static void Main(string[] args)
         {
@@ -77,19 +78,32 @@ namespace ServerStandIn
         public void Start()
         {
             listener.Start();
-            new Thread(() => { while (listener.IsListening) Answer(); }) { IsBackground = true }.Start();
+            answering = new Thread(() => { while (Answer()) { } }) { IsBackground = true };
+            answering.Start();
         }
 
-        public void Stop() => listener.Close();
+        /// <summary>
+        /// Closes the listener and waits for its thread to end, so that no thread of the stand-in
+        /// still runs when the caller's AppDomain unloads.
+        /// </summary>
+        public void Stop()
+        {
+            listener.Close();
+            answering.Join();
+        }
 
         /// <summary>
         /// The stand-in answers unpaid (VIP 0); only a test's own call sets VIP.
         /// </summary>
         public void SetVip(string email, bool vip) => Find(email).VIP = vip;
 
-        void Answer()
+        /// <summary>
+        /// Answers one request; false once the listener is closed. Mono's HttpListener still
+        /// reports IsListening after Close, so the failing GetContext is what ends the loop.
+        /// </summary>
+        bool Answer()
         {
-            try { context = listener.GetContext(); } catch (Exception) { return; }
+            try { context = listener.GetContext(); } catch (Exception) { return false; }
             string local = context.Request.Url.AbsolutePath;
             if (context.Request.HttpMethod == "POST" && local.Equals(path, StringComparison.OrdinalIgnoreCase))
                 Soap();
@@ -99,6 +113,7 @@ namespace ServerStandIn
             else
                 context.Response.StatusCode = 404;
             context.Response.Close();
+            return true;
         }
 
         /// <summary>
