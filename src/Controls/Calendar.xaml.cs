@@ -206,8 +206,8 @@ namespace Drabera.Controls {
             // Moves year/month/day back to the first date shown in cell 0, which may be in the
             // previous month or, for month 1, the previous year.
             this.ReduceDay(ref year, ref month, ref day, columnIndex);
-            // Declared outside the loop and reset only for cells in the shown month, so cells from
-            // other months carry whatever value it last held.
+            // Declared outside the loop and reset for every cell, so no cell carries the tooltip
+            // of the one before.
             string eventTooltip = "";
             // 42 matches the cases 0..41 in SetDayCell. A different count would leave cells stale
             // or be ignored.
@@ -225,10 +225,10 @@ namespace Drabera.Controls {
                 string gregorianText = kmehesab.Day + (" " 
                         + (this.GetMiladiMonthName(kmehesab.Month) + (" " + kmehesab.Year)));
                 wDay = this.persianCalendar.GetDayOfWeek(kmehesab).ToString();
+                eventTooltip = "";
                 // Cells outside the shown month skip every database lookup and get the dimmed
                 // styles.
                 if ((month == this.currentMonth)) {
-                    eventTooltip = "";
                     // Today takes precedence over reminder and holiday styling. Its tooltip still
                     // shows today's reminder text, if any.
                     if (((day == this.todayDay) 
@@ -1156,9 +1156,10 @@ namespace Drabera.Controls {
             this.selectedCellName = System.Text.RegularExpressions.Regex.Replace(((System.Windows.Controls.Grid)(e)).Name, "^Grid", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             System.Windows.Shapes.Rectangle clickedGrey = (this.FindName("Rectangle" + this.selectedCellName) as System.Windows.Shapes.Rectangle);
             // Style references are compared by identity with the shared resource instances. Cells
-            // drawn in those two styles open no editor.
+            // drawn in those three styles (Fridays and the days of other months) open no editor.
             if (((clickedGrey.Style == this.FindResource("NakhodDay")) 
-                        || (clickedGrey.Style == this.FindResource("AnotherMonthNakhod")))) {
+                        || (clickedGrey.Style == this.FindResource("AnotherMonthNakhod"))
+                        || (clickedGrey.Style == this.FindResource("AnotherMonth")))) {
                 return;
             }
             this.TextBoxEventText.Text = "";
@@ -1310,6 +1311,8 @@ namespace Drabera.Controls {
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BtnDelete_Click(object e, System.Windows.RoutedEventArgs o) {
             this.DeleteEvent(this.selectedYear, this.selectedMonth, this.selectedDay);
+            // Reloads alarmTime, as save does, so a deleted reminder for today raises no alarm.
+            this.RefreshToday();
             Drabera.Logic.Utility.PlaySound(Drabera.Logic.Config.ClickSound, false);
             this.State = Drabera.Controls.Calendar.CalendarState.Hide;
         }

@@ -796,16 +796,13 @@ namespace Drabera.Controls
 			{
 				this.ShowRubiMode(false);
 			}
-			else
+			// Closing the panel saves the settings, so fonts, size and speech rate are re-applied
+			// on every state change, closing included.
+			if (_expressions != null)
 			{
-				// Any state other than closing is taken as a settings change, so fonts, size and
-				// speech rate are re-applied.
-				if (_expressions != null)
-				{
-					_expressions.UpdateFonts();
-				}
-				this.setConfig();
+				_expressions.UpdateFonts();
 			}
+			this.setConfig();
 		}
 
 		private void _dialog_OnStateChanged(object sender, EventArgs e)
