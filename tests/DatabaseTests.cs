@@ -92,12 +92,15 @@ namespace Drabera.Tests
                 Assert.Equal("machine", db.tblConfigs.Single(c => c.xKey == "Key").xValue);
                 Assert.Equal(2.5, db.tblAccounts.Single(a => a.xEmail == "a@b.c").xRate);
                 Assert.Equal("Verb", db.tblExpTypes.Single(t => t.xServerID == 9).xName);
-                Assert.Equal("Nowruz", db.tblCalendarEvents.Single(c => c.xIsHoliday).xContent);
+                Assert.Equal("Nowruz", db.tblCalendarEvents.Single(c => c.xIsHoliday && c.xYear == null).xContent);
                 Assert.Equal(new byte[] { 1, 2, 3 }, db.tblAds.Single(a => a.xServerID == 7).xLibFile);
                 // The seeds a new install needs: the states, type 3, and enough active expressions from id 1 on.
                 Assert.Equal(31, db.tblStates.Count());
                 Assert.NotNull(db.tblExpTypes.SingleOrDefault(t => t.xID == 3));
                 Assert.True(db.tblExps.Any(e => e.xID == 1 && e.xActive) && db.tblExps.Count(e => e.xActive) >= 12);
+                // Seeded expressions stand for rows from the server: none waits to upload a rating.
+                Assert.Equal(new long?[] { 500 }, db.tblExps.Where(e => !e.xUserRateSubmited).Select(e => e.xServerID).ToArray());
+                Assert.True(db.tblCalendarEvents.Any(c => c.xIsHoliday && c.xYear == 1405 && c.xMonth == 1 && c.xDay == 1));
                 // As in ExpressionManager.Find and BackupManager: select * into the entity, dates compared by datetime().
                 var exp = db.ExecuteStoreQuery<tblExp>("select * from tblExp where datetime(xLastEditDate)>={0}", "2020-01-01 00:00:00").Single();
                 Assert.Equal("سلام", exp.xFA);

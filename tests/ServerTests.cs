@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Drabera.Logic;
@@ -46,6 +48,13 @@ namespace Drabera.Tests
                     Assert.Equal("1\n0111", Utility.DecryptData(checkout.Token, sync.Data.UserData));
                     ClientAdsData ad = sync.Data.NewAdsList[0];
                     Assert.Equal(ad.LibFileSize, new WebClient().DownloadData(ad.LibURL).Length);
+                    // The client sent no version, so it is offered the latest and can fetch the patch;
+                    // a client at the latest version is offered nothing.
+                    Assert.Equal(new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Patch", "Drabera-1.1.msi")).Length,
+                        new WebClient().DownloadData(sync.Data.PatchDownloadLink).Length);
+                    SyncResult latest = svc.Sync(new SyncRequestUserData { UserData = Utility.EncryptData(checkout.Token, "sys\n" + account[0]), Version = sync.Data.LatestVersion.Value });
+                    Assert.Null(latest.Data.LatestVersion);
+                    Assert.Null(latest.Data.PatchDownloadLink);
                 }
             }
             finally

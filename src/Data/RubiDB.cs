@@ -67,7 +67,8 @@ namespace Drabera.Data
         public static RubiDB Connect()
         {
             // A missing database file is created, with the same key, from the schema script
-            // embedded in the exe, which also seeds the states, types and first expressions.
+            // embedded in the exe, which also seeds the states, types, first expressions and
+            // holidays.
             if (!File.Exists(Config.DBFile))
                 using (var xCon = new SQLiteConnection(string.Format("data source={0};password={1}", Config.DBFile, Config.DBK)))
                 using (var xCmd = new SQLiteCommand(new StreamReader(typeof(RubiDB).Assembly.GetManifestResourceStream("Drabera.Data.RubiDB.sql")).ReadToEnd(), xCon))

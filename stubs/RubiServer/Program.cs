@@ -107,7 +107,7 @@ namespace ServerStandIn
             string local = context.Request.Url.AbsolutePath;
             if (context.Request.HttpMethod == "POST" && local.Equals(path, StringComparison.OrdinalIgnoreCase))
                 Soap();
-            else if (data.Ads.Any(a => a.LibURL == local.TrimStart('/')))
+            else if (data.Ads.Any(a => a.LibURL == local.TrimStart('/')) || data.PatchDownloadLink == local.TrimStart('/'))
                 using (Stream file = File.OpenRead(Path.Combine(dir, local.TrimStart('/'))))
                     file.CopyTo(context.Response.OutputStream);
             else
@@ -256,6 +256,8 @@ namespace ServerStandIn
                 messages.Add(msg);
             }
             bool upgrade = a?.AllowUpgrade == true;
+            // A version is offered only to a client that runs an older one.
+            bool offer = data.LatestVersion > request.Version;
             Uri root = new Uri(context.Request.Url, "/");
             SyncResponseData answer = new SyncResponseData
             {
@@ -267,8 +269,8 @@ namespace ServerStandIn
                     ViewToUserCount = d.ViewToUserCount, Super = d.Super, LibURL = new Uri(root, d.LibURL).ToString(), LibFileSize = d.LibFileSize, Link = d.Link
                 }).ToArray(),
                 NewMessageList = a == null ? null : messages.Where(m => m.To == a.ID).ToArray(),
-                LatestVersion = data.LatestVersion,
-                PatchDownloadLink = data.PatchDownloadLink,
+                LatestVersion = offer ? data.LatestVersion : null,
+                PatchDownloadLink = offer ? new Uri(root, data.PatchDownloadLink).ToString() : null,
                 UserData = a == null ? null : Utility.EncryptData(token, $"{a.Rate}\n{a.Permissions}")
             };
             // A message is handed over once.
