@@ -104,11 +104,11 @@ namespace ServerStandIn
         bool Answer()
         {
             try { context = listener.GetContext(); } catch (Exception) { return false; }
-            string local = context.Request.Url.AbsolutePath;
+            string local = context.Request.Url.AbsolutePath, relative = local.TrimStart('/');
             if (context.Request.HttpMethod == "POST" && local.Equals(path, StringComparison.OrdinalIgnoreCase))
                 Soap();
-            else if (data.Ads.Any(a => a.LibURL == local.TrimStart('/')) || data.PatchDownloadLink == local.TrimStart('/'))
-                using (Stream file = File.OpenRead(Path.Combine(dir, local.TrimStart('/'))))
+            else if (data.Ads.Any(a => a.LibURL == relative) || data.PatchDownloadLink == relative)
+                using (Stream file = File.OpenRead(Path.Combine(dir, relative)))
                     file.CopyTo(context.Response.OutputStream);
             else
                 context.Response.StatusCode = 404;
