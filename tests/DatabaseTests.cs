@@ -8,7 +8,11 @@ using System.Reflection.Emit;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Globalization;
+using System.Threading;
 using Drabera.Data;
+using Drabera.Logic;
+using Drabera.RubiServer;
 using Xunit;
 
 namespace Drabera.Tests
@@ -47,10 +51,11 @@ namespace Drabera.Tests
             AppDomain.CurrentDomain.ResourceResolve += (s, e) => ef.GetManifestResourceInfo(e.Name) != null ? ef : null;
             // EF4 reads every type of Drabera.exe, and Mono has no WPF: its windows, controls and
             // converters get empty stand-ins for the PresentationFramework types they build on.
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationFramework,") ? Wpf : null;
+            // Config's settings hold PresentationCore's Color and Stretch, which get the same.
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationFramework,") ? Wpf : e.Name.StartsWith("PresentationCore,") ? Core : null;
         }
 
-        static readonly Assembly Wpf = MakeWpf();
+        static readonly Assembly Wpf = MakeWpf(), Core = MakeCore();
 
         static Assembly MakeWpf()
         {
@@ -61,6 +66,48 @@ namespace Drabera.Tests
             foreach (var name in new[] { "System.Windows.Data.IValueConverter", "System.Windows.Markup.IStyleConnector" })
                 module.DefineType(name, TypeAttributes.Public | TypeAttributes.Interface | TypeAttributes.Abstract).CreateType();
             return asm;
+        }
+
+        static Assembly MakeCore()
+        {
+            var asm = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationCore"), AssemblyBuilderAccess.Run);
+            var module = asm.DefineDynamicModule("PresentationCore");
+            var color = module.DefineType("System.Windows.Media.Color", TypeAttributes.Public | TypeAttributes.Sealed, typeof(ValueType));
+            var colors = module.DefineType("System.Windows.Media.Colors", TypeAttributes.Public);
+            foreach (var name in new[] { "get_White", "get_Black" })
+            {
+                var il = colors.DefineMethod(name, MethodAttributes.Public | MethodAttributes.Static, color, Type.EmptyTypes).GetILGenerator();
+                il.DeclareLocal(color);
+                il.Emit(OpCodes.Ldloc_0);
+                il.Emit(OpCodes.Ret);
+            }
+            color.CreateType();
+            colors.CreateType();
+            module.DefineEnum("System.Windows.Media.Stretch", TypeAttributes.Public, typeof(int)).CreateType();
+            return asm;
+        }
+
+        [NativeSQLiteFact]
+        public void ConnectCreatesTheSeededDatabaseAndHandsOutExpressions()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".rubi");
+            // Made by Connect from the embedded script, with the key (see System.Data.SQLite.dll.config).
+            Config.DBFile = file;
+            // Only one active expression: GetNext's random skip must still find it.
+            using (var db = RubiDB.Connect())
+                db.ExecuteStoreCommand("update tblExp set xActive = 0 where xID <> 1");
+            for (int i = 0; i < 12; i++)
+                Assert.Equal(1, ExpressionManager.GetNext()?.ID);
+            // Expressions carry the server's type ids, and types are listed and named by them.
+            ExpressionManager.AddNewExpTypeList(new[] { new ExpressionTypeData { ID = 15, Name = "Ads", LastEditDate = DateTime.Now } });
+            Assert.Equal("Ads", ExpressionManager.GetExpressionTypeName(15));
+            Assert.Contains(ExpressionManager.GetExpressionTypeList(), t => t.ID == 15 && t.Name == "Ads");
+            // The version is read the same under a culture with a decimal comma.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try { Assert.Equal(1.0f, Config.Version); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            File.Delete(file);
         }
 
         [NativeSQLiteFact]

@@ -58,8 +58,9 @@ namespace Drabera.Controls
                                                    .Where(s => s.Name == stateName)
                                                    .FirstOrDefault();
                 // Subscribes to the Show storyboard so the countdown starts only after the fade-in
-                // finishes; the handler unsubscribes itself, so each show adds exactly one
-                // handler.
+                // finishes; the handler is taken off the storyboard before it is added, so each
+                // show has exactly one.
+                state.Storyboard.Completed -= new EventHandler(ShowIt_HideCompleted);
                 state.Storyboard.Completed += new EventHandler(ShowIt_HideCompleted);
             }
             else

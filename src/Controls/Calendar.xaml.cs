@@ -1198,8 +1198,9 @@ namespace Drabera.Controls {
                 this.txtMin.Text = now.ToString("mm");
             }
             System.Windows.Media.Animation.Storyboard key = ((System.Windows.Media.Animation.Storyboard)(this.TryFindResource("Show2HitCalendarEvent")));
-            // The handler is attached on every click and removes itself when it runs, so handlers
-            // do not pile up across repeated opens.
+            // The handler is taken off the storyboard before it is added, so handlers do not pile
+            // up across repeated opens.
+            key.Completed -= this.ShowEventStoryboard_Completed;
             key.Completed += this.ShowEventStoryboard_Completed;
             key.Begin();
             Drabera.Logic.Utility.PlaySound(Drabera.Logic.Config.ClickSound, false);
@@ -1230,6 +1231,12 @@ namespace Drabera.Controls {
                 this.ShowEventTextError(true);
                 return;
             }
+            // A blank or unreadable box counts as 0, the lowest hour and minute NumericTextBox
+            // allows, as its LostFocus does.
+            int hour;
+            int minute;
+            int.TryParse(this.txtHour.Text, out hour);
+            int.TryParse(this.txtMin.Text, out minute);
             using (Drabera.Data.RubiDB entity = Drabera.Data.RubiDB.Connect()) {
                 Drabera.Data.tblCalendarEvent dbRow = entity.tblCalendarEvents.Where(calendar => ((calendar.xIsHoliday == false) 
                                 && ((calendar.xYear == this.selectedYear) 
@@ -1240,10 +1247,8 @@ namespace Drabera.Controls {
                     newRow.xYear = this.selectedYear;
                     newRow.xMonth = this.selectedMonth;
                     newRow.xDay = this.selectedDay;
-                    // int.Parse throws on an empty or non-numeric box. NumericTextBox limits the
-                    // range, but the box can still be blank.
-                    newRow.xHour = int.Parse(this.txtHour.Text);
-                    newRow.xMinute = int.Parse(this.txtMin.Text);
+                    newRow.xHour = hour;
+                    newRow.xMinute = minute;
                     newRow.xContent = temp;
                     entity.tblCalendarEvents.AddObject(newRow);
                 }
@@ -1251,8 +1256,8 @@ namespace Drabera.Controls {
                     dbRow.xYear = this.selectedYear;
                     dbRow.xMonth = this.selectedMonth;
                     dbRow.xDay = this.selectedDay;
-                    dbRow.xHour = int.Parse(this.txtHour.Text);
-                    dbRow.xMinute = int.Parse(this.txtMin.Text);
+                    dbRow.xHour = hour;
+                    dbRow.xMinute = minute;
                     dbRow.xContent = temp;
                 }
                 // Changes are written before the grid is redrawn, so FillMonth and RefreshToday

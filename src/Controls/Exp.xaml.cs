@@ -325,8 +325,9 @@ namespace Drabera.Controls
 					lstENFindResult.Visibility == Visibility.Visible)
 				{
 					var st = (Storyboard)Resources["OnHideTranslateStoryboard"];
-					// The handler is added on every call and detached in st_Completed, so it does
-					// not accumulate.
+					// The handler is taken off the storyboard before it is added, so st_Completed
+					// runs once per fade-out however often the results are hidden.
+					st.Completed -= st_Completed;
 					st.Completed += st_Completed;
 					st.Begin();
 					return;
@@ -361,7 +362,9 @@ namespace Drabera.Controls
 				var group = VisualStateUtilities.GetVisualStateGroups(LayoutRoot)[0] as VisualStateGroup;
 				var state = group.States.Cast<VisualState>().
 					Where(s => s.Name == stateName).FirstOrDefault();
-				// Storyboard_Completed detaches itself, so each Show adds exactly one handler.
+				// The handler is taken off the storyboard before it is added, so Start runs once
+				// per Show however often the control is shown.
+				state.Storyboard.Completed -= Storyboard_Completed;
 				state.Storyboard.Completed += Storyboard_Completed;
 			}
 			// if hiding expression
@@ -471,7 +474,8 @@ namespace Drabera.Controls
 			this.en = en;
 			this.fa = fa;
 
-			// Once collapsed, an empty side is not made visible again by a later call with text.
+			// Both sides are shown again first, so only the sides empty in this call stay collapsed.
+			txtEN.Visibility = txtFA.Visibility = ExpSep.Visibility = Visibility.Visible;
 			if (string.IsNullOrEmpty(this.en))
 			{
 				txtEN.Visibility = Visibility.Collapsed;
@@ -617,7 +621,7 @@ namespace Drabera.Controls
 			else
 			{
 				// With no configured font, the embedded PT Sans Large family is used.
-				txtEN.FontFamily = new FontFamily(new Uri("pack://applications:,,,/Drabera;component/Controls/Fonts/"), "./#PT SANS LARGE");
+				txtEN.FontFamily = new FontFamily(new Uri("pack://application:,,,/Drabera;component/Controls/Fonts/"), "./#PT SANS LARGE");
 			}
 
 			var ff = (!string.IsNullOrEmpty(Config.FaFontName)) ?
@@ -630,7 +634,7 @@ namespace Drabera.Controls
 			}
 			else
 			{
-				txtFA.FontFamily = new FontFamily(new Uri("pack://applications:,,,/Drabera;component/Controls/Fonts/"), "./#PT SANS LARGE");
+				txtFA.FontFamily = new FontFamily(new Uri("pack://application:,,,/Drabera;component/Controls/Fonts/"), "./#PT SANS LARGE");
 			}
 
 			txtEN.FontSize = Config.EnFontSize;

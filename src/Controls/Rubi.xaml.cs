@@ -855,6 +855,7 @@ namespace Drabera.Controls
 		#region IDisposable メンバ
 		public void Dispose()
 		{
+			NotifyManager.OnNotifyMessage -= NotifyManager_OnNotifyMessage;
 			_speech.SpeakAsyncCancelAll();
 			_speech.Dispose();
 			_speech = null;

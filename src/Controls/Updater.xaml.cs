@@ -53,13 +53,19 @@ namespace Drabera.Controls
         {
             try
             {
+                // The path is quoted, so a folder with spaces stays one argument.
                 var startInfo = new ProcessStartInfo(patchFilename,
-                    "--restart " + AppDomain.CurrentDomain.BaseDirectory + "Drabera.exe --cleanup --update-finished");
+                    "--restart \"" + AppDomain.CurrentDomain.BaseDirectory + "Drabera.exe\" --cleanup --update-finished");
 
                 startInfo.UseShellExecute = false;
                 Process.Start(startInfo);
             }
-            catch { }
+            catch
+            {
+                // The patcher did not start: the failure is shown and the program keeps running.
+                OnUpdateFailed(false);
+                return;
+            }
             App.End();
         }
 
@@ -133,6 +139,9 @@ namespace Drabera.Controls
                 var stateName = m_UpdateState.ToString();
                 var group = VisualStateUtilities.GetVisualStateGroups(LayoutRoot)[0] as VisualStateGroup;
                 var state = group.States.Cast<VisualState>().Where(s => s.Name == stateName).FirstOrDefault();
+                // The handler is taken off the storyboard before it is added, so the download
+                // starts once per Show however often the updater is shown.
+                state.Storyboard.Completed -= Storyboard_Completed;
                 state.Storyboard.Completed += Storyboard_Completed;
 
             }

@@ -415,12 +415,12 @@ namespace Drabera.Controls {
         }
 
         /// <summary>
-        /// Delete buttons inside rows read the grid's SelectedItem, so they assume the clicked row
-        /// is selected; with nothing selected, deleted is null and its ID is read.
+        /// Delete buttons inside rows delete their own row, the button's DataContext, whichever
+        /// row is selected.
         /// </summary>
         private void ClickInboxDelete(object sender, RoutedEventArgs e) {
             Logic.Utility.PlaySound(Logic.Config.ClickSound);
-            var deleted = InboxDataGrid.SelectedItem as Logic.MessageManager.MessageData;
+            var deleted = (sender as FrameworkElement).DataContext as Logic.MessageManager.MessageData;
             Logic.MessageManager.DeleteInboxMsg(deleted.ID);
             // The cast assumes the list provider returns an ObservableCollection so the removed
             // row disappears from the grid at once.
@@ -438,19 +438,19 @@ namespace Drabera.Controls {
 
         private void ClickOutboxDelete(object sender, RoutedEventArgs e) {
             Logic.Utility.PlaySound(Logic.Config.ClickSound);
-            var deleted = OutboxDataGrid.SelectedItem as Logic.MessageManager.MessageData;
+            var deleted = (sender as FrameworkElement).DataContext as Logic.MessageManager.MessageData;
             Logic.MessageManager.DeleteOutboxMsg(deleted.ID);
             var items = OutboxDataGrid.ItemsSource as ObservableCollection<Logic.MessageManager.MessageData>;
             items.Remove(deleted);
         }
 
         /// <summary>
-        /// Despite its name this handler deletes the selected expression; the row's Delete button
+        /// Despite its name this handler deletes the expression of its row; the row's Delete button
         /// uses it.
         /// </summary>
         private void ClickMyExpEdit(object sender, RoutedEventArgs e) {
             Logic.Utility.PlaySound(Logic.Config.ClickSound);
-            var deleted = MyExpDataGrid.SelectedItem as Logic.ExpressionManager.ExpressionData;
+            var deleted = (sender as FrameworkElement).DataContext as Logic.ExpressionManager.ExpressionData;
             Logic.ExpressionManager.DeleteUserExp(deleted.ID);
             var items = MyExpDataGrid.ItemsSource as ObservableCollection<Logic.ExpressionManager.ExpressionData>;
             items.Remove(deleted);
@@ -542,7 +542,7 @@ namespace Drabera.Controls {
         }
 
         private void ClickExpShow(object sender, RoutedEventArgs e) {
-            var currentData = MyExpDataGrid.SelectedItem as Logic.ExpressionManager.ExpressionData;
+            var currentData = (sender as FrameworkElement).DataContext as Logic.ExpressionManager.ExpressionData;
             if(currentData != null) {
                 State = WriteState.Hide;
                 OnShowUserExp.Invoke(currentData);
@@ -551,6 +551,8 @@ namespace Drabera.Controls {
 
         private void ClickMyExpBtnEdit(object sender, RoutedEventArgs e) {
             Logic.Utility.PlaySound(Logic.Config.ClickSound);
+            // The row's own expression is selected, so the editor's buttons act on it.
+            MyExpDataGrid.SelectedItem = (sender as FrameworkElement).DataContext;
             var currentData = MyExpDataGrid.SelectedItem as Logic.ExpressionManager.ExpressionData;
             if(currentData != null) {
                 ShowMyExpEdit(currentData);

@@ -32,12 +32,12 @@ namespace Drabera.Logic
         static int UpdateWordsFromBackup(RubiDB srcDB, RubiDB destDB)
         {
             int trans = 0;
-            // The newest edit date already in the destination sets the cutoff; an empty table
-            // gives null here and the next line throws.
+            // The newest edit date already in the destination sets the cutoff; an empty table, or
+            // one without edit dates, takes every dated row.
             var lastRedord = destDB.tblExps.OrderByDescending(t => t.xLastEditDate).FirstOrDefault();
-            // Second-precision text compared with SQLite datetime(); for example, 2020-01-05
-            // 10:00:00 selects rows edited at or after that second.
-            var comStr = lastRedord.xLastEditDate.Value.ToString("yyyy-MM-dd HH:mm:ss");
+            // Second-precision Gregorian text compared with SQLite datetime(); for example,
+            // 2020-01-05 10:00:00 selects rows edited at or after that second.
+            var comStr = (lastRedord?.xLastEditDate ?? DateTime.MinValue).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             foreach (var dbImportedExp in
                             srcDB.ExecuteStoreQuery<tblExp>("Select * from tblExp WHERE datetime(xLastEditDate)>={0}", comStr))
             {

@@ -89,7 +89,7 @@ namespace Drabera.Logic
             get
             {
                 Version ver = new AssemblyName(Assembly.GetExecutingAssembly().FullName).Version;
-                return float.Parse(String.Format("{0}.{1}", ver.Major, ver.Minor));
+                return float.Parse(String.Format("{0}.{1}", ver.Major, ver.Minor), System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
@@ -219,7 +219,7 @@ namespace Drabera.Logic
                     // Load and Save look up with First must be added here, or a later run throws.
                     dbConfigs.AddObject(new tblConfig { xKey = "RunCount", xValue = RunCount.ToString() });
                     // The version is stored with one decimal place, so 3.2 is stored as "3.2".
-                    dbConfigs.AddObject(new tblConfig { xKey = "Version", xValue = String.Format("{0:0.0}", Version) });
+                    dbConfigs.AddObject(new tblConfig { xKey = "Version", xValue = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.0}", Version) });
                     // Key and Version are not read by Load: RubiDB.DBChecker and
                     // BackupManager.ImportBackup check Key against this machine's code.
                     dbConfigs.AddObject(new tblConfig { xKey = "Key", xValue = SystemInfo.UniqeSysCode });
@@ -276,7 +276,7 @@ namespace Drabera.Logic
                     // Each key must already exist, because First throws on an empty match. Changes
                     // are tracked on the loaded entities and written together by SaveChanges.
                     configs.Where(e => e.xKey == "RunCount").First().xValue = RunCount.ToString();
-                    configs.Where(e => e.xKey == "Version").First().xValue = String.Format("{0:0.0}", Version);
+                    configs.Where(e => e.xKey == "Version").First().xValue = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.0}", Version);
                     configs.Where(e => e.xKey == "AutoClose").First().xValue = AutoClose.ToString();
                     configs.Where(e => e.xKey == "LastDBSizeAfterVacuum").First().xValue = LastDBSizeAfterVacuum.ToString();
                     configs.Where(e => e.xKey == "AllowConnectToInternet").First().xValue = AllowConnectToInternet.ToString();

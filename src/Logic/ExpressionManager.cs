@@ -257,6 +257,8 @@ namespace Drabera.Logic
 				{
 					tblMyExp.xRate = rate;
 					tblMyExp.xUserRated = true;
+					// Queued for upload again, as RateExp does for a server entry.
+					tblMyExp.xSubmited = false;
 					rubiDb.SaveChanges();
 				}
 			}
@@ -466,7 +468,7 @@ namespace Drabera.Logic
 					// the back.
 					IOrderedQueryable<tblExp> source = rubiDb.tblExps.Where(exp => exp.xActive).OrderBy(exp => exp.xLastVisitDate);
 					int num1 = Utility.Random.Next(0, Config.MaxShowExpDaily / 2 + 1);
-					tblExp tblExp1 = source.Skip(num1).FirstOrDefault();
+					tblExp tblExp1 = source.Skip(num1).FirstOrDefault() ?? source.FirstOrDefault();
 					if (tblExp1 != null)
 					{
 						long? nullable = tblExp1.xExpTypeID;
@@ -649,9 +651,10 @@ namespace Drabera.Logic
 					List<ExpressionManager.ExpressionType> expressionTypeList = new List<ExpressionManager.ExpressionType>();
 					foreach (tblExpType tblExpType in source)
 					{
+						// Listed by server id, as expressions store their type.
 						expressionTypeList.Add(new ExpressionManager.ExpressionType()
 						{
-							ID = (int)tblExpType.xID,
+							ID = (int)tblExpType.xServerID.Value,
 							Name = tblExpType.xName
 						});
 					}
@@ -665,7 +668,7 @@ namespace Drabera.Logic
 		{
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
-				tblExpType tblExpType = rubiDb.tblExpTypes.Where(f => f.xID == (long)id).FirstOrDefault();
+				tblExpType tblExpType = rubiDb.tblExpTypes.Where(f => f.xServerID == (long)id).FirstOrDefault();
 				if (tblExpType != null)
 					return tblExpType.xName;
 			}

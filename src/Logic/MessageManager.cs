@@ -115,7 +115,9 @@ namespace Drabera.Logic
                 // The local clock sets the creation time, not msg.CreateDate, and it orders both
                 // the outbox view and the send batches.
                 m.xUserCreateDate = DateTime.Now;
-                // The recipient is not stored, so xTo stays null here and reads back as 0.
+                // A recipient of zero or less is stored as null and reads back as 0, as the sender
+                // of an inbox message does.
+                m.xTo = msg.To > 0 ? (long?)msg.To : null;
                 m.xType = (short)msg.Type;
                 m.xSubject = msg.Subject;
                 m.xBody = msg.Body;

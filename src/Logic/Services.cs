@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -91,7 +92,7 @@ namespace Drabera.Logic
                         // The field order is the newline-separated layout the server reads. Fields
                         // containing '\n' would shift every later field.
                         string token = Utility.EncryptData(checkout.Token,
-                            $"{SystemInfo.UniqeSysCode}\n{Config.Version}\n{email}\n{password}\n{gender}\n{name}\n{stateID}\n{city}\n{newPass}");
+                            $"{SystemInfo.UniqeSysCode}\n{Config.Version.ToString(CultureInfo.InvariantCulture)}\n{email}\n{password}\n{gender}\n{name}\n{stateID}\n{city}\n{newPass}");
 
                         ResultStatus? result = svc.SaveChanges(token);
                         if (!result.HasValue) { resultFunc.Invoke(ResultStatus.RequestRejected); accountBusy = false; return; }
@@ -150,7 +151,7 @@ namespace Drabera.Logic
                         if (checkout.Status != ResultStatus.Succeed) { resultFunc.Invoke(checkout.Status); accountBusy = false; return; }
 
                         string token = Utility.EncryptData(checkout.Token,
-                            $"{SystemInfo.UniqeSysCode}\n{Config.Version}\n{email}\n{password}\n{gender}\n{name}");
+                            $"{SystemInfo.UniqeSysCode}\n{Config.Version.ToString(CultureInfo.InvariantCulture)}\n{email}\n{password}\n{gender}\n{name}");
 
                         ResultStatus? result = svc.Register(token);
                         if (!result.HasValue) { resultFunc.Invoke(ResultStatus.RequestRejected); accountBusy = false; return; }
@@ -193,7 +194,7 @@ namespace Drabera.Logic
                         if (checkout.Status != ResultStatus.Succeed) { resultFunc.Invoke(checkout.Status); accountBusy = false; return; }
 
                         string token = Utility.EncryptData(checkout.Token,
-                            $"{SystemInfo.UniqeSysCode}\n{Config.Version}\n{email}\n{password}");
+                            $"{SystemInfo.UniqeSysCode}\n{Config.Version.ToString(CultureInfo.InvariantCulture)}\n{email}\n{password}");
 
                         LoginResult result = svc.Login(token);
                         if (result == null) { resultFunc.Invoke(ResultStatus.RequestRejected); accountBusy = false; return; }
@@ -360,9 +361,8 @@ namespace Drabera.Logic
                             // Line 0 is the rate and line 1 is the permission string.
                             if (serverUserDataList.Length >= 2)
                             {
-                                // Single.Parse uses the current culture, so the decimal separator
-                                // must match the client's locale.
-                                float userRate = Single.Parse(serverUserDataList[0]);
+                                // The server writes the rate with a dot, whatever the client's locale.
+                                float userRate = Single.Parse(serverUserDataList[0], CultureInfo.InvariantCulture);
                                 string userPermissions = serverUserDataList[1];
 
                                 if (Config.Account.Rate != userRate)
@@ -434,7 +434,7 @@ namespace Drabera.Logic
 
                         // The error text is sent unencrypted as its own argument; only the system
                         // code, version, name and email go into the token.
-                        string token = Utility.EncryptData(checkout.Token, $"{SystemInfo.UniqeSysCode}\n{Config.Version}\n{name}\n{email}");
+                        string token = Utility.EncryptData(checkout.Token, $"{SystemInfo.UniqeSysCode}\n{Config.Version.ToString(CultureInfo.InvariantCulture)}\n{name}\n{email}");
 
                         ResultStatus? result = svc.ReportError(token, error);
                         if (!result.HasValue) { resultFunc.Invoke(ResultStatus.RequestRejected); accountBusy = false; return; }
