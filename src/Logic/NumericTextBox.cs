@@ -49,10 +49,11 @@ namespace Drabera.Logic
             TextBox txt = sender as TextBox;
 
             int newVal;
-            // Int32.Parse throws on empty or non-numeric text, so this relies on the box already
-            // holding a number, as LostFocus leaves it.
-            if (e.Delta > 0) newVal = Int32.Parse(txt.Text) + 1;
-            else newVal = Int32.Parse(txt.Text) - 1;
+            // Text that does not parse as an int, such as an empty box, starts from minVal, as in
+            // LostFocus.
+            if (!Int32.TryParse(txt.Text, out newVal)) newVal = minVal;
+            if (e.Delta > 0) newVal = newVal + 1;
+            else newVal = newVal - 1;
 
             if (newVal > maxVal) newVal = maxVal;
             else if (newVal < minVal) newVal = minVal;
