@@ -115,14 +115,14 @@ namespace Drabera.Tests
         {
             var asm = typeof(RubiDB).Assembly;
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".rubi");
-            // Linux's SQLite interop has no encryption, so the file is made and opened without a key.
-            using (var con = new SQLiteConnection("data source=" + file))
+            // Made and opened with a key, as Connect does (see System.Data.SQLite.dll.config).
+            using (var con = new SQLiteConnection("data source=" + file + ";password=key"))
             using (var cmd = new SQLiteCommand(new StreamReader(asm.GetManifestResourceStream("Drabera.Data.RubiDB.sql")).ReadToEnd(), con))
             {
                 con.Open();
                 cmd.ExecuteNonQuery();
             }
-            var cs = string.Format(new ResourceManager("Drabera.Properties.Resources", asm).GetString("ConnectionString").Replace(";password={1}", ""), file);
+            var cs = string.Format(new ResourceManager("Drabera.Properties.Resources", asm).GetString("ConnectionString"), file, "key");
             var date = new DateTime(2024, 3, 20, 10, 30, 15);
             using (var db = new RubiDB(cs))
             {
