@@ -58,7 +58,6 @@ namespace Drabera
 
         private void SetPosition()
         {
-            var margin = this.Margin;
             this.Top = SystemParameters.WorkArea.Bottom - this.Height;
             this.Left = SystemParameters.WorkArea.Right - this.Width;
         }

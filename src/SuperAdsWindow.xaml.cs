@@ -23,7 +23,7 @@ namespace Drabera
         {
             this.adsData = adsData;
             this.AdsContent.Child = null;
-            this.AdsContent.Child = (UIElement)this.adsData.Content;
+            this.AdsContent.Child = this.adsData.Content;
             this.adsData.Closed += new EventHandler(Onclosed);
         }
 
