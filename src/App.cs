@@ -43,8 +43,7 @@ namespace Drabera
             {
                 // Registered before anything else so that failures in config loading or the
                 // start-up dialogs still reach the error dialog.
-                AppDomain.CurrentDomain.UnhandledException +=
-                    new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
+                AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
                 if (IsAlreadyRunning())
                     return;
                 Config.Load();

@@ -15,7 +15,7 @@ namespace Drabera
         private void btnYes_Click(object sender, RoutedEventArgs e)
         {
             VisualStateUtilities.GoToState(this.LayoutRoot, "WaitingToImport", true);
-            Runtime.CallAfter(2000, new Action(this.Work), true);
+            Runtime.CallAfter(2000, this.Work, true);
         }
 
         private void Work()

@@ -215,12 +215,12 @@ namespace Drabera
             if (registerMode)
             {
                 VisualStateUtilities.GoToState(LayoutRoot, "Register", true);
-                Runtime.CallAfter(250, new Action(() => txtRegName.Focus()), this.Dispatcher);
+                Runtime.CallAfter(250, () => txtRegName.Focus(), this.Dispatcher);
             }
             else
             {
                 VisualStateUtilities.GoToState(LayoutRoot, "Login", true);
-                Runtime.CallAfter(250, new Action(() => txtLoginEmail.Focus()), this.Dispatcher);
+                Runtime.CallAfter(250, () => txtLoginEmail.Focus(), this.Dispatcher);
             }
         }
 

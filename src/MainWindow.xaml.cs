@@ -30,7 +30,7 @@ namespace Drabera
             System.Drawing.Bitmap bitmap = System.Drawing.Image.FromStream(iconStream) as System.Drawing.Bitmap;
             notifyIcon.Icon = System.Drawing.Icon.FromHandle(bitmap.GetHicon());
             notifyIcon.Text = Properties.Resources.AppDescription;
-            notifyIcon.Click += new EventHandler(NotifyIconClick);
+            notifyIcon.Click += NotifyIconClick;
             notifyIcon.Visible = true;
 
             rubi = new Rubi();

@@ -24,12 +24,12 @@ namespace Drabera
             this.adsData = adsData;
             this.AdsContent.Child = null;
             this.AdsContent.Child = this.adsData.Content;
-            this.adsData.Closed += new EventHandler(Onclosed);
+            this.adsData.Closed += Onclosed;
         }
 
         private void Onclosed(object sender, EventArgs e)
         {
-            (sender as AdsData).Closed -= new EventHandler(Onclosed);
+            (sender as AdsData).Closed -= Onclosed;
             this.Close();
         }
 
