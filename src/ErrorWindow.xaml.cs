@@ -24,10 +24,10 @@ namespace Drabera
                 this.btnReportErr.Visibility = Visibility.Hidden;
         }
 
-        private void OnReportCompleted(ResultStatus eventArgs)
+        private void OnReportCompleted(ResultStatus status)
         {
             this.lblSendError.Text = "";
-            switch (eventArgs)
+            switch (status)
             {
                 case ResultStatus.ConnectFailure:
                     this.lblSendError.Text = Properties.Resources.ConnectToInternetError;

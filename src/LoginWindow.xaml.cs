@@ -199,7 +199,7 @@ namespace Drabera
         }
 
 
-        void cbGender_SelectionChanged(object sender, SelectionChangedEventArgs o)
+        void cbGender_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // SelectionChanged can fire during InitializeComponent because of SelectedIndex="0" in
             // XAML. This guard keeps focus and visibility untouched until the window is loaded.
