@@ -191,7 +191,7 @@ namespace Drabera
             // to it, and asks for consent first if internet use is not allowed.
             if (ticker == Config.FirstSyncWait)
             {
-                if (Config.AllowConnectToInternet == false)
+                if (!Config.AllowConnectToInternet)
                 {
                     rubi.ShowDialog(Properties.Resources.NeedConnectToInternetQuestion, (accept) =>
                     {
