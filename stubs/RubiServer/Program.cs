@@ -194,36 +194,36 @@ namespace ServerStandIn
         // system code, version, email, password, gender, name
         public ResultStatus? Register(string userData)
         {
-            string[] f = Open(userData, 6);
-            if (f == null) return ResultStatus.IllegalUse;
-            if (!Utility.IsValidEmailAddress(f[2]) || f[3] == "") return ResultStatus.RegisterFailed;
-            if (Find(f[2]) != null) return ResultStatus.EmailExist;
-            accounts.Add(new Account { ID = accounts.Count + 1, Email = f[2], Password = f[3], Gender = bool.Parse(f[4]), Name = f[5] });
+            string[] fields = Open(userData, 6);
+            if (fields == null) return ResultStatus.IllegalUse;
+            if (!Utility.IsValidEmailAddress(fields[2]) || fields[3] == "") return ResultStatus.RegisterFailed;
+            if (Find(fields[2]) != null) return ResultStatus.EmailExist;
+            accounts.Add(new Account { ID = accounts.Count + 1, Email = fields[2], Password = fields[3], Gender = bool.Parse(fields[4]), Name = fields[5] });
             return ResultStatus.Succeed;
         }
 
         // system code, version, email, password
         public LoginResult Login(string userData)
         {
-            string[] f = Open(userData, 4);
-            if (f == null) return new LoginResult { Status = ResultStatus.IllegalUse };
-            Account a = Find(f[2]);
-            if (a == null || a.Password != f[3]) return new LoginResult { Status = ResultStatus.LoginFailed };
-            return new LoginResult { Status = ResultStatus.Succeed, AccountData = Utility.EncryptData(token, $"{a.ID}\n{(a.Gender ? 1 : 0)}\n{a.Name}\n{a.StateID}\n{a.City}\n{a.Rate}\n{a.Permissions}") };
+            string[] fields = Open(userData, 4);
+            if (fields == null) return new LoginResult { Status = ResultStatus.IllegalUse };
+            Account account = Find(fields[2]);
+            if (account == null || account.Password != fields[3]) return new LoginResult { Status = ResultStatus.LoginFailed };
+            return new LoginResult { Status = ResultStatus.Succeed, AccountData = Utility.EncryptData(token, $"{account.ID}\n{(account.Gender ? 1 : 0)}\n{account.Name}\n{account.StateID}\n{account.City}\n{account.Rate}\n{account.Permissions}") };
         }
 
         // system code, version, email, password, gender, name, state id, city, new password
         public ResultStatus? SaveChanges(string userData)
         {
-            string[] f = Open(userData, 9);
-            if (f == null) return ResultStatus.IllegalUse;
-            Account a = Find(f[2]);
-            if (a == null || a.Password != f[3]) return ResultStatus.LoginFailed;
-            a.Gender = bool.Parse(f[4]);
-            a.Name = f[5];
-            a.StateID = int.Parse(f[6]);
-            a.City = f[7];
-            if (f[8] != "") a.Password = f[8];
+            string[] fields = Open(userData, 9);
+            if (fields == null) return ResultStatus.IllegalUse;
+            Account account = Find(fields[2]);
+            if (account == null || account.Password != fields[3]) return ResultStatus.LoginFailed;
+            account.Gender = bool.Parse(fields[4]);
+            account.Name = fields[5];
+            account.StateID = int.Parse(fields[6]);
+            account.City = fields[7];
+            if (fields[8] != "") account.Password = fields[8];
             return ResultStatus.Succeed;
         }
 
@@ -234,28 +234,28 @@ namespace ServerStandIn
         /// </summary>
         public SyncResult Sync(SyncRequestUserData request)
         {
-            string[] f = Open(request.UserData, 2);
-            if (f == null) return new SyncResult { Status = ResultStatus.IllegalUse };
-            Account a = accounts.FirstOrDefault(x => x.ID.ToString() == f[1]);
+            string[] fields = Open(request.UserData, 2);
+            if (fields == null) return new SyncResult { Status = ResultStatus.IllegalUse };
+            Account account = accounts.FirstOrDefault(x => x.ID.ToString() == fields[1]);
             DateTime now = DateTime.Now;
             foreach (ExpressionClientData exp in request.UserExpList ?? new ExpressionClientData[0])
             {
                 exp.ID = UploadedExps.Count + 1;
                 exp.CreateDate = exp.LastEditDate = now;
-                exp.From = a?.ID ?? 0;
-                exp.FromAccountName = a?.Name;
+                exp.From = account?.ID ?? 0;
+                exp.FromAccountName = account?.Name;
                 UploadedExps.Add(exp);
-                if (a != null) a.Rate++;
+                if (account != null) account.Rate++;
             }
             UploadedRates.AddRange(request.UserExpRateList ?? new ExpressionRateData[0]);
             foreach (MessageClientData msg in request.UserMsgList ?? new MessageClientData[0])
             {
                 msg.CreateDate = now;
-                msg.From = a?.ID ?? 0;
-                msg.FromAccountName = a?.Name;
+                msg.From = account?.ID ?? 0;
+                msg.FromAccountName = account?.Name;
                 messages.Add(msg);
             }
-            bool upgrade = a?.AllowUpgrade == true;
+            bool upgrade = account?.AllowUpgrade == true;
             // A version is offered only to a client that runs an older one.
             bool offer = data.LatestVersion > request.Version;
             Uri root = new Uri(context.Request.Url, "/");
@@ -268,10 +268,10 @@ namespace ServerStandIn
                     ID = d.ID, LastEditDate = d.LastEditDate, ExpireAfter = d.ExpireAfter, ForAllAccess = d.ForAllAccess, Duration = d.Duration,
                     ViewToUserCount = d.ViewToUserCount, Super = d.Super, LibURL = new Uri(root, d.LibURL).ToString(), LibFileSize = d.LibFileSize, Link = d.Link
                 }).ToArray(),
-                NewMessageList = a == null ? null : messages.Where(m => m.To == a.ID).ToArray(),
+                NewMessageList = account == null ? null : messages.Where(m => m.To == account.ID).ToArray(),
                 LatestVersion = offer ? data.LatestVersion : null,
                 PatchDownloadLink = offer ? new Uri(root, data.PatchDownloadLink).ToString() : null,
-                UserData = a == null ? null : Utility.EncryptData(token, $"{a.Rate}\n{a.Permissions}")
+                UserData = account == null ? null : Utility.EncryptData(token, $"{account.Rate}\n{account.Permissions}")
             };
             // A message is handed over once.
             messages.RemoveAll(m => answer.NewMessageList?.Contains(m) == true);
@@ -281,9 +281,9 @@ namespace ServerStandIn
         // system code, version, name, email; the error text comes apart
         public ResultStatus? ReportError(string userData, string error)
         {
-            string[] f = Open(userData, 4);
-            if (f == null) return ResultStatus.IllegalUse;
-            File.AppendAllText(Path.Combine(dir, "Errors.log"), $"{DateTime.Now:u} {f[2]} <{f[3]}>, version {f[1]}, system {f[0]}\n{error}\n\n");
+            string[] fields = Open(userData, 4);
+            if (fields == null) return ResultStatus.IllegalUse;
+            File.AppendAllText(Path.Combine(dir, "Errors.log"), $"{DateTime.Now:u} {fields[2]} <{fields[3]}>, version {fields[1]}, system {fields[0]}\n{error}\n\n");
             return ResultStatus.Succeed;
         }
     }
