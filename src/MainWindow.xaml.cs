@@ -256,7 +256,7 @@ namespace Drabera
             }            
         }
 
-        private void Grid_KeyDown(object sender, KeyEventArgs e)
+        private void Window_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Escape)
             {
