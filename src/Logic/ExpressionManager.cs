@@ -392,22 +392,22 @@ namespace Drabera.Logic
 				// method falls back to the server entries below.
 				if (Config.OnlyUserExp)
 				{
-					tblMyExp tblMyExp1 = rubiDb.tblMyExps.Where(exp => !exp.xDeleted && !exp.xUnadvisedImport).OrderBy(exp => exp.xLastVisitDate).FirstOrDefault();
-					if (tblMyExp1 != null)
+					tblMyExp tblMyExp = rubiDb.tblMyExps.Where(exp => !exp.xDeleted && !exp.xUnadvisedImport).OrderBy(exp => exp.xLastVisitDate).FirstOrDefault();
+					if (tblMyExp != null)
 					{
-						tblMyExp1.xLastVisitDate = new DateTime?(DateTime.Now);
+						tblMyExp.xLastVisitDate = new DateTime?(DateTime.Now);
 						rubiDb.SaveChanges();
 						return new ExpressionManager.ExpressionData()
 						{
-							ID = (int)tblMyExp1.xID,
-							CreateDate = tblMyExp1.xCreateDate.Value,
-							ReviewForServerID = tblMyExp1.xReviewForServerID.HasValue ? (int)tblMyExp1.xReviewForServerID.Value : 0,
-							ExpTypeID = tblMyExp1.xExpTypeID.HasValue ? (int)tblMyExp1.xExpTypeID.Value : 0,
-							UserExpTypeName = tblMyExp1.xUserExpTypeName,
-							EN = tblMyExp1.xEN,
-							FA = tblMyExp1.xFA,
-							Rate = (float)tblMyExp1.xRate,
-							UserRated = tblMyExp1.xUserRated,
+							ID = (int)tblMyExp.xID,
+							CreateDate = tblMyExp.xCreateDate.Value,
+							ReviewForServerID = tblMyExp.xReviewForServerID.HasValue ? (int)tblMyExp.xReviewForServerID.Value : 0,
+							ExpTypeID = tblMyExp.xExpTypeID.HasValue ? (int)tblMyExp.xExpTypeID.Value : 0,
+							UserExpTypeName = tblMyExp.xUserExpTypeName,
+							EN = tblMyExp.xEN,
+							FA = tblMyExp.xFA,
+							Rate = (float)tblMyExp.xRate,
+							UserRated = tblMyExp.xUserRated,
 							IsUserExp = true
 						};
 					}
@@ -416,9 +416,9 @@ namespace Drabera.Logic
 				// limit, the next pick comes from entries already shown today rather than from the
 				// least recently shown ones. The count is static, so it lasts only as long as the
 				// process and is shared by every caller.
-				bool flag1 = ExpressionManager._shownCount == Config.MaxShowExpDaily;
+				bool dailyLimitReached = ExpressionManager._shownCount == Config.MaxShowExpDaily;
 				DateTime? currentDay = new DateTime?();
-				if (flag1)
+				if (dailyLimitReached)
 				{
 					DateTime now = DateTime.Now;
 					currentDay = new DateTime?(new DateTime(now.Year, now.Month, now.Day));
@@ -430,68 +430,68 @@ namespace Drabera.Logic
 					// entry does not keep coming first. For example, with a limit of 20, Next(0,
 					// 11) skips 0 to 10 rows. If fewer rows exist than the skip, FirstOrDefault
 					// gives null.
-					int num1 = Utility.Random.Next(0, Config.MaxShowExpDaily / 2 + 1);
-					tblExp tblExp1 = source.Skip(num1).FirstOrDefault();
-					if (tblExp1 != null)
+					int skip = Utility.Random.Next(0, Config.MaxShowExpDaily / 2 + 1);
+					tblExp tblExp = source.Skip(skip).FirstOrDefault();
+					if (tblExp != null)
 					{
-						long? nullable2 = tblExp1.xExpTypeID;
+						long? nullable2 = tblExp.xExpTypeID;
 						long maxValue = (long)Config.AdsExpTypeID;
 						// An entry whose type equals Config.AdsExpTypeID is shown once and then
 						// deactivated, so it drops out of every query that filters on xActive.
 						if (nullable2.GetValueOrDefault() == maxValue && nullable2.HasValue)
-							tblExp1.xActive = false;
-						tblExp1.xLastVisitDate = new DateTime?(DateTime.Now);
+							tblExp.xActive = false;
+						tblExp.xLastVisitDate = new DateTime?(DateTime.Now);
 						rubiDb.SaveChanges();
 						return new ExpressionManager.ExpressionData()
 						{
-							ID = (int)tblExp1.xID,
-							ServerID = (int)tblExp1.xServerID.Value,
-							CreateDate = tblExp1.xCreateDate.Value,
-							ExpTypeID = (int)tblExp1.xExpTypeID.Value,
-							From = tblExp1.xFrom.HasValue ? (int)tblExp1.xFrom.Value : 0,
-							FromAccountName = tblExp1.xFromAccountName,
-							EN = tblExp1.xEN,
-							FA = tblExp1.xFA,
-							Rate = (float)tblExp1.xRate,
-							UserRated = tblExp1.xUserRated
+							ID = (int)tblExp.xID,
+							ServerID = (int)tblExp.xServerID.Value,
+							CreateDate = tblExp.xCreateDate.Value,
+							ExpTypeID = (int)tblExp.xExpTypeID.Value,
+							From = tblExp.xFrom.HasValue ? (int)tblExp.xFrom.Value : 0,
+							FromAccountName = tblExp.xFromAccountName,
+							EN = tblExp.xEN,
+							FA = tblExp.xFA,
+							Rate = (float)tblExp.xRate,
+							UserRated = tblExp.xUserRated
 						};
 					}
 					// No entry shown today could be picked, so the count is reset and this same
 					// call falls through to the normal pick below.
 					ExpressionManager._shownCount = 0;
-					flag1 = false;
+					dailyLimitReached = false;
 				}
-				if (!flag1)
+				if (!dailyLimitReached)
 				{
 					// Ordering by xLastVisitDate puts entries that were never shown, or shown
 					// longest ago, first, and the visit date set below moves each shown entry to
 					// the back.
 					IOrderedQueryable<tblExp> source = rubiDb.tblExps.Where(exp => exp.xActive).OrderBy(exp => exp.xLastVisitDate);
-					int num1 = Utility.Random.Next(0, Config.MaxShowExpDaily / 2 + 1);
-					tblExp tblExp1 = source.Skip(num1).FirstOrDefault() ?? source.FirstOrDefault();
-					if (tblExp1 != null)
+					int skip = Utility.Random.Next(0, Config.MaxShowExpDaily / 2 + 1);
+					tblExp tblExp = source.Skip(skip).FirstOrDefault() ?? source.FirstOrDefault();
+					if (tblExp != null)
 					{
-						long? nullable = tblExp1.xExpTypeID;
+						long? nullable = tblExp.xExpTypeID;
 						long maxValue = (long)Config.AdsExpTypeID;
 						if (nullable.GetValueOrDefault() == maxValue && nullable.HasValue)
-							tblExp1.xActive = false;
-						tblExp1.xLastVisitDate = new DateTime?(DateTime.Now);
+							tblExp.xActive = false;
+						tblExp.xLastVisitDate = new DateTime?(DateTime.Now);
 						rubiDb.SaveChanges();
 						// Only picks from this branch count toward the daily limit. Repeats taken
 						// from the branch above do not raise the count.
 						ExpressionManager._shownCount++;
 						return new ExpressionManager.ExpressionData()
 						{
-							ID = (int)tblExp1.xID,
-							ServerID = (int)tblExp1.xServerID.Value,
-							CreateDate = tblExp1.xCreateDate.Value,
-							ExpTypeID = (int)tblExp1.xExpTypeID.Value,
-							From = tblExp1.xFrom.HasValue ? (int)tblExp1.xFrom.Value : 0,
-							FromAccountName = tblExp1.xFromAccountName,
-							EN = tblExp1.xEN,
-							FA = tblExp1.xFA,
-							Rate = (float)tblExp1.xRate,
-							UserRated = tblExp1.xUserRated
+							ID = (int)tblExp.xID,
+							ServerID = (int)tblExp.xServerID.Value,
+							CreateDate = tblExp.xCreateDate.Value,
+							ExpTypeID = (int)tblExp.xExpTypeID.Value,
+							From = tblExp.xFrom.HasValue ? (int)tblExp.xFrom.Value : 0,
+							FromAccountName = tblExp.xFromAccountName,
+							EN = tblExp.xEN,
+							FA = tblExp.xFA,
+							Rate = (float)tblExp.xRate,
+							UserRated = tblExp.xUserRated
 						};
 					}
 				}
