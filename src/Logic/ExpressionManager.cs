@@ -123,33 +123,11 @@ namespace Drabera.Logic
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
 				tblMyExp entity = new tblMyExp();
-				DateTime? nullable1 = new DateTime?(DateTime.Now);
-				entity.xCreateDate = nullable1;
-				int num;
-				long? nullable2;
+				entity.xCreateDate = DateTime.Now;
 				// An ID of 0 or less means there is no link, and it is stored as null. Readers
 				// turn null back into 0.
-				if (exp.ReviewForServerID > 0)
-				{
-					num = exp.ReviewForServerID;
-					nullable2 = new long?((long)num);
-				}
-				else
-				{
-					nullable2 = new long?();
-				}
-				entity.xReviewForServerID = nullable2;
-				long? nullable4;
-				if (exp.ExpTypeID > 0)
-				{
-					num = exp.ExpTypeID;
-					nullable4 = new long?((long)num);
-				}
-				else
-				{
-					nullable4 = new long?();
-				}
-				entity.xExpTypeID = nullable4;
+				entity.xReviewForServerID = exp.ReviewForServerID > 0 ? exp.ReviewForServerID : (long?)null;
+				entity.xExpTypeID = exp.ExpTypeID > 0 ? exp.ExpTypeID : (long?)null;
 				entity.xUserExpTypeName = exp.UserExpTypeName;
 				entity.xEN = exp.EN;
 				entity.xFA = exp.FA;
@@ -206,29 +184,8 @@ namespace Drabera.Logic
 				tblMyExp tblMyExp = rubiDb.tblMyExps.Where(m => m.xID == (long)userExp.ID).FirstOrDefault();
 				if (tblMyExp != null)
 				{
-					int num;
-					long? nullable1;
-					if (userExp.ReviewForServerID > 0)
-					{
-						num = userExp.ReviewForServerID;
-						nullable1 = new long?((long)num);
-					}
-					else
-					{
-						nullable1 = new long?();
-					}
-					tblMyExp.xReviewForServerID = nullable1;
-					long? nullable3;
-					if (userExp.ExpTypeID > 0)
-					{
-						num = userExp.ExpTypeID;
-						nullable3 = new long?((long)num);
-					}
-					else
-					{
-						nullable3 = new long?();
-					}
-					tblMyExp.xExpTypeID = nullable3;
+					tblMyExp.xReviewForServerID = userExp.ReviewForServerID > 0 ? userExp.ReviewForServerID : (long?)null;
+					tblMyExp.xExpTypeID = userExp.ExpTypeID > 0 ? userExp.ExpTypeID : (long?)null;
 					tblMyExp.xUserExpTypeName = userExp.UserExpTypeName;
 					tblMyExp.xEN = userExp.EN;
 					tblMyExp.xFA = userExp.FA;
@@ -301,20 +258,9 @@ namespace Drabera.Logic
 						tblExp.xLastEditDate = new DateTime?(exp.LastEditDate);
 						tblExp.xLastVisitDate = new DateTime?();
 						tblExp.xExpTypeID = new long?((long)exp.ExpTypeID);
-						int num1;
-						long? nullable;
 						// For an existing row, a From value of 0 or less is stored as null. A new
 						// row below stores it as given.
-						if (exp.From > 0)
-						{
-							num1 = exp.From;
-							nullable = new long?((long)num1);
-						}
-						else
-						{
-							nullable = new long?();
-						}
-						tblExp.xFrom = nullable;
+						tblExp.xFrom = exp.From > 0 ? exp.From : (long?)null;
 						tblExp.xFromAccountName = exp.FromAccountName;
 						tblExp.xEN = exp.EN;
 						tblExp.xFA = exp.FA;
