@@ -380,11 +380,9 @@ namespace Drabera.Logic
 					tblExp tblExp = source.Skip(skip).FirstOrDefault();
 					if (tblExp != null)
 					{
-						long? nullable2 = tblExp.xExpTypeID;
-						long maxValue = (long)Config.AdsExpTypeID;
 						// An entry whose type equals Config.AdsExpTypeID is shown once and then
 						// deactivated, so it drops out of every query that filters on xActive.
-						if (nullable2.GetValueOrDefault() == maxValue && nullable2.HasValue)
+						if (tblExp.xExpTypeID == Config.AdsExpTypeID)
 							tblExp.xActive = false;
 						tblExp.xLastVisitDate = new DateTime?(DateTime.Now);
 						rubiDb.SaveChanges();
@@ -417,9 +415,7 @@ namespace Drabera.Logic
 					tblExp tblExp = source.Skip(skip).FirstOrDefault() ?? source.FirstOrDefault();
 					if (tblExp != null)
 					{
-						long? nullable = tblExp.xExpTypeID;
-						long maxValue = (long)Config.AdsExpTypeID;
-						if (nullable.GetValueOrDefault() == maxValue && nullable.HasValue)
+						if (tblExp.xExpTypeID == Config.AdsExpTypeID)
 							tblExp.xActive = false;
 						tblExp.xLastVisitDate = new DateTime?(DateTime.Now);
 						rubiDb.SaveChanges();
@@ -452,9 +448,7 @@ namespace Drabera.Logic
 				tblExp tblExp = rubiDb.tblExps.Where(exp => exp.xActive && exp.xID == (long)id).FirstOrDefault();
 				if (tblExp != null)
 				{
-					long? nullable = tblExp.xExpTypeID;
-					long maxValue = (long)Config.AdsExpTypeID;
-					if (nullable.GetValueOrDefault() == maxValue && nullable.HasValue)
+					if (tblExp.xExpTypeID == Config.AdsExpTypeID)
 						tblExp.xActive = false;
 					tblExp.xLastVisitDate = new DateTime?(DateTime.Now);
 					rubiDb.SaveChanges();
