@@ -243,7 +243,7 @@ namespace Drabera.Logic
 		/// <returns></returns>
 		public static int AddNewExpList(RubiServer.ExpressionClientData[] expList)
 		{
-			int num = 0;
+			int newCount = 0;
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
 				foreach (RubiServer.ExpressionClientData exp in expList)
@@ -288,14 +288,14 @@ namespace Drabera.Logic
 						entity.xNewGet = true;
 						entity.xActive = true;
 						rubiDb.tblExps.AddObject(entity);
-						++num;
+						++newCount;
 					}
 				}
 				// All inserts and updates are saved at once, so a failing row leaves none of the
 				// list saved.
 				rubiDb.SaveChanges();
 			}
-			return num;
+			return newCount;
 		}
 
 		/// <summary>
