@@ -496,11 +496,10 @@ namespace Drabera.Logic
 						tblMyExps = rubiDb.ExecuteStoreQuery<tblMyExp>("select * from tblMyExp where  (xDeleted=0 and xUnadvisedImport=0) and xFA LIKE {0} order by  xLastVisitDate", "%" + findItem + "%").Take(Config.MaxFindResult);
 					else
 						tblMyExps = rubiDb.tblMyExps.Where(exp => !exp.xDeleted && !exp.xUnadvisedImport && exp.xEN.Contains(findItem)).OrderBy(exp => exp.xLastVisitDate).Take(Config.MaxFindResult).ToList();
-					IEnumerable<tblMyExp> source = tblMyExps;
-					if (source != null)
+					if (tblMyExps != null)
 					{
 						findExpList = new List<ExpressionManager.ExpressionData>();
-						foreach (tblMyExp tblMyExp in source)
+						foreach (tblMyExp tblMyExp in tblMyExps)
 						{
 							findExpList.Add(new ExpressionManager.ExpressionData()
 							{
@@ -531,11 +530,10 @@ namespace Drabera.Logic
 					tblExps = rubiDb.ExecuteStoreQuery<tblExp>("select * from tblExp where xActive=1 and (xFA LIKE {0} or xFA LIKE {1} or xFA LIKE {2} or xFA={3}) order by xLastVisitDate ", "% " + findItem + " %", "% " + findItem, findItem + " %", findItem).Take(Config.MaxFindResult);
 				else
 					tblExps = rubiDb.tblExps.Where(exp => exp.xActive && exp.xEN.Contains(findItem)).OrderBy(exp => exp.xLastVisitDate).Take(Config.MaxFindResult);
-				IEnumerable<tblExp> source1 = tblExps;
-				if (source1 != null)
+				if (tblExps != null)
 				{
 					findExpList = new List<ExpressionManager.ExpressionData>();
-					foreach (tblExp tblExp in source1)
+					foreach (tblExp tblExp in tblExps)
 					{
 						findExpList.Add(new ExpressionManager.ExpressionData()
 						{
