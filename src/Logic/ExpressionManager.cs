@@ -191,7 +191,7 @@ namespace Drabera.Logic
 					tblMyExp.xFA = userExp.FA;
 					// Clearing the visit date puts the edited entry at the front of the next
 					// ordering by xLastVisitDate. Clearing xSubmited queues it for upload again.
-					tblMyExp.xLastVisitDate = new DateTime?();
+					tblMyExp.xLastVisitDate = null;
 					tblMyExp.xSubmited = false;
 					rubiDb.SaveChanges();
 				}
@@ -254,10 +254,10 @@ namespace Drabera.Logic
 					tblExp tblExp = rubiDb.tblExps.Where(m => m.xServerID == (long)exp.ID).FirstOrDefault();
 					if (tblExp != null)
 					{
-						tblExp.xCreateDate = new DateTime?(exp.CreateDate);
-						tblExp.xLastEditDate = new DateTime?(exp.LastEditDate);
-						tblExp.xLastVisitDate = new DateTime?();
-						tblExp.xExpTypeID = new long?((long)exp.ExpTypeID);
+						tblExp.xCreateDate = exp.CreateDate;
+						tblExp.xLastEditDate = exp.LastEditDate;
+						tblExp.xLastVisitDate = null;
+						tblExp.xExpTypeID = exp.ExpTypeID;
 						// For an existing row, a From value of 0 or less is stored as null. A new
 						// row below stores it as given.
 						tblExp.xFrom = exp.From > 0 ? exp.From : (long?)null;
@@ -272,12 +272,12 @@ namespace Drabera.Logic
 					else
 					{
 						tblExp entity = new tblExp();
-						entity.xServerID = new long?((long)exp.ID);
-						entity.xCreateDate = new DateTime?(exp.CreateDate);
-						entity.xLastEditDate = new DateTime?(exp.LastEditDate);
-						entity.xLastVisitDate = new DateTime?();
-						entity.xExpTypeID = new long?((long)exp.ExpTypeID);
-						entity.xFrom = new long?((long)exp.From);
+						entity.xServerID = exp.ID;
+						entity.xCreateDate = exp.CreateDate;
+						entity.xLastEditDate = exp.LastEditDate;
+						entity.xLastVisitDate = null;
+						entity.xExpTypeID = exp.ExpTypeID;
+						entity.xFrom = exp.From;
 						entity.xFromAccountName = exp.FromAccountName;
 						entity.xEN = exp.EN;
 						entity.xFA = exp.FA;
@@ -311,14 +311,14 @@ namespace Drabera.Logic
 					tblExpType tblExpType = rubiDb.tblExpTypes.Where(m => m.xServerID == (long)expType.ID).FirstOrDefault();
 					if (tblExpType != null)
 					{
-						tblExpType.xLastEditDate = new DateTime?(expType.LastEditDate);
+						tblExpType.xLastEditDate = expType.LastEditDate;
 						tblExpType.xName = expType.Name;
 					}
 					else
 						rubiDb.tblExpTypes.AddObject(new tblExpType()
 						{
-							xServerID = new long?((long)expType.ID),
-							xLastEditDate = new DateTime?(expType.LastEditDate),
+							xServerID = expType.ID,
+							xLastEditDate = expType.LastEditDate,
 							xName = expType.Name
 						});
 				}
@@ -341,7 +341,7 @@ namespace Drabera.Logic
 					tblMyExp tblMyExp = rubiDb.tblMyExps.Where(exp => !exp.xDeleted && !exp.xUnadvisedImport).OrderBy(exp => exp.xLastVisitDate).FirstOrDefault();
 					if (tblMyExp != null)
 					{
-						tblMyExp.xLastVisitDate = new DateTime?(DateTime.Now);
+						tblMyExp.xLastVisitDate = DateTime.Now;
 						rubiDb.SaveChanges();
 						return new ExpressionManager.ExpressionData()
 						{
@@ -363,11 +363,11 @@ namespace Drabera.Logic
 				// least recently shown ones. The count is static, so it lasts only as long as the
 				// process and is shared by every caller.
 				bool dailyLimitReached = ExpressionManager._shownCount == Config.MaxShowExpDaily;
-				DateTime? currentDay = new DateTime?();
+				DateTime? currentDay = null;
 				if (dailyLimitReached)
 				{
 					DateTime now = DateTime.Now;
-					currentDay = new DateTime?(new DateTime(now.Year, now.Month, now.Day));
+					currentDay = new DateTime(now.Year, now.Month, now.Day);
 					// The comparison with currentDay is strict, so only entries visited after
 					// midnight today are candidates. An entry never visited has no date and is
 					// never chosen here.
@@ -384,7 +384,7 @@ namespace Drabera.Logic
 						// deactivated, so it drops out of every query that filters on xActive.
 						if (tblExp.xExpTypeID == Config.AdsExpTypeID)
 							tblExp.xActive = false;
-						tblExp.xLastVisitDate = new DateTime?(DateTime.Now);
+						tblExp.xLastVisitDate = DateTime.Now;
 						rubiDb.SaveChanges();
 						return new ExpressionManager.ExpressionData()
 						{
@@ -417,7 +417,7 @@ namespace Drabera.Logic
 					{
 						if (tblExp.xExpTypeID == Config.AdsExpTypeID)
 							tblExp.xActive = false;
-						tblExp.xLastVisitDate = new DateTime?(DateTime.Now);
+						tblExp.xLastVisitDate = DateTime.Now;
 						rubiDb.SaveChanges();
 						// Only picks from this branch count toward the daily limit. Repeats taken
 						// from the branch above do not raise the count.
@@ -450,7 +450,7 @@ namespace Drabera.Logic
 				{
 					if (tblExp.xExpTypeID == Config.AdsExpTypeID)
 						tblExp.xActive = false;
-					tblExp.xLastVisitDate = new DateTime?(DateTime.Now);
+					tblExp.xLastVisitDate = DateTime.Now;
 					rubiDb.SaveChanges();
 					return new ExpressionManager.ExpressionData()
 					{
@@ -623,7 +623,7 @@ namespace Drabera.Logic
 				if (tblExp != null)
 					return tblExp.xLastEditDate;
 			}
-			return new DateTime?();
+			return null;
 		}
 
 		public static DateTime? GetLastExpTypeEditDate()
@@ -634,7 +634,7 @@ namespace Drabera.Logic
 				if (tblExpType != null)
 					return tblExpType.xLastEditDate;
 			}
-			return new DateTime?();
+			return null;
 		}
 
 		public static void SetExpListHasUserRateSubmited(ExpressionManager.ExpressionData[] expList)
