@@ -181,7 +181,7 @@ namespace Drabera.Logic
 		{
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
-				tblMyExp tblMyExp = rubiDb.tblMyExps.Where(m => m.xID == (long)userExp.ID).FirstOrDefault();
+				tblMyExp tblMyExp = rubiDb.tblMyExps.Where(m => m.xID == userExp.ID).FirstOrDefault();
 				if (tblMyExp != null)
 				{
 					tblMyExp.xReviewForServerID = userExp.ReviewForServerID > 0 ? userExp.ReviewForServerID : (long?)null;
@@ -209,7 +209,7 @@ namespace Drabera.Logic
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
 				// Only an unrated entry can be rated. A second rating is silently ignored.
-				tblMyExp tblMyExp = rubiDb.tblMyExps.Where(m => m.xID == (long)id && !m.xUserRated).FirstOrDefault();
+				tblMyExp tblMyExp = rubiDb.tblMyExps.Where(m => m.xID == id && !m.xUserRated).FirstOrDefault();
 				if (tblMyExp != null)
 				{
 					tblMyExp.xRate = rate;
@@ -225,7 +225,7 @@ namespace Drabera.Logic
 		{
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
-				tblMyExp tblMyExp = rubiDb.tblMyExps.Where(m => m.xID == (long)id).FirstOrDefault();
+				tblMyExp tblMyExp = rubiDb.tblMyExps.Where(m => m.xID == id).FirstOrDefault();
 				if (tblMyExp != null)
 				{
 					// A soft delete: the row stays so the deletion can be sent. It is removed for
@@ -251,7 +251,7 @@ namespace Drabera.Logic
 					// Entries are matched by server ID, not by local ID. An existing row is
 					// overwritten with the server copy, any local rating is cleared (xUserRated
 					// false), and the row is marked as already submitted.
-					tblExp tblExp = rubiDb.tblExps.Where(m => m.xServerID == (long)exp.ID).FirstOrDefault();
+					tblExp tblExp = rubiDb.tblExps.Where(m => m.xServerID == exp.ID).FirstOrDefault();
 					if (tblExp != null)
 					{
 						tblExp.xCreateDate = exp.CreateDate;
@@ -308,7 +308,7 @@ namespace Drabera.Logic
 			{
 				foreach (RubiServer.ExpressionTypeData expType in expTypeList)
 				{
-					tblExpType tblExpType = rubiDb.tblExpTypes.Where(m => m.xServerID == (long)expType.ID).FirstOrDefault();
+					tblExpType tblExpType = rubiDb.tblExpTypes.Where(m => m.xServerID == expType.ID).FirstOrDefault();
 					if (tblExpType != null)
 					{
 						tblExpType.xLastEditDate = expType.LastEditDate;
@@ -445,7 +445,7 @@ namespace Drabera.Logic
 		{
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
-				tblExp tblExp = rubiDb.tblExps.Where(exp => exp.xActive && exp.xID == (long)id).FirstOrDefault();
+				tblExp tblExp = rubiDb.tblExps.Where(exp => exp.xActive && exp.xID == id).FirstOrDefault();
 				if (tblExp != null)
 				{
 					if (tblExp.xExpTypeID == Config.AdsExpTypeID)
@@ -565,7 +565,7 @@ namespace Drabera.Logic
 		{
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
-				tblExp tblExp = rubiDb.tblExps.Where(m => m.xID == (long)id && !m.xUserRated).FirstOrDefault();
+				tblExp tblExp = rubiDb.tblExps.Where(m => m.xID == id && !m.xUserRated).FirstOrDefault();
 				if (tblExp != null)
 				{
 					tblExp.xRate = rate;
@@ -606,7 +606,7 @@ namespace Drabera.Logic
 		{
 			using (RubiDB rubiDb = RubiDB.Connect())
 			{
-				tblExpType tblExpType = rubiDb.tblExpTypes.Where(f => f.xServerID == (long)id).FirstOrDefault();
+				tblExpType tblExpType = rubiDb.tblExpTypes.Where(f => f.xServerID == id).FirstOrDefault();
 				if (tblExpType != null)
 					return tblExpType.xName;
 			}
@@ -643,7 +643,7 @@ namespace Drabera.Logic
 			{
 				foreach (ExpressionManager.ExpressionData exp in expList)
 				{
-					tblExp tblExp = rubiDb.tblExps.Where(exp2 => exp2.xID == (long)exp.ID).FirstOrDefault();
+					tblExp tblExp = rubiDb.tblExps.Where(exp2 => exp2.xID == exp.ID).FirstOrDefault();
 					if (tblExp != null)
 						tblExp.xUserRateSubmited = true;
 				}
@@ -683,7 +683,7 @@ namespace Drabera.Logic
 			{
 				foreach (ExpressionManager.ExpressionData userExp in userExpList)
 				{
-					tblMyExp tblMyExp = rubiDb.tblMyExps.Where(exp => exp.xID == (long)userExp.ID).FirstOrDefault();
+					tblMyExp tblMyExp = rubiDb.tblMyExps.Where(exp => exp.xID == userExp.ID).FirstOrDefault();
 					if (tblMyExp != null)
 					{
 						// Rows marked deleted are dropped once the server has them. All other rows
