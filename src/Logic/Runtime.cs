@@ -18,7 +18,7 @@ namespace Drabera.Logic
 
         public static Thread CallAfter(int milliseconds, Action func, bool isAsync = false)
         {
-            var tread = new Thread(() =>
+            var thread = new Thread(() =>
             {
                 if (milliseconds > 0)
                 {
@@ -44,14 +44,14 @@ namespace Drabera.Logic
             });
             // Background so a pending delay never keeps the process alive after the main thread
             // exits.
-            tread.IsBackground = true;
-            tread.Start();
-            return tread;
+            thread.IsBackground = true;
+            thread.Start();
+            return thread;
         }
 
         public static Thread CallAfter(int milliseconds, Action func, Dispatcher dispatcher)
         {
-            var tread = new Thread(() =>
+            var thread = new Thread(() =>
             {
                 if (milliseconds > 0)
                 {
@@ -63,9 +63,9 @@ namespace Drabera.Logic
                     func();
                 }));
             });
-            tread.IsBackground = true;
-            tread.Start();
-            return tread;
+            thread.IsBackground = true;
+            thread.Start();
+            return thread;
         }
     }
 }
