@@ -34,10 +34,10 @@ namespace Drabera.Logic
             int trans = 0;
             // The newest edit date already in the destination sets the cutoff; an empty table, or
             // one without edit dates, takes every dated row.
-            var lastRedord = destDB.tblExps.OrderByDescending(t => t.xLastEditDate).FirstOrDefault();
+            var lastRecord = destDB.tblExps.OrderByDescending(t => t.xLastEditDate).FirstOrDefault();
             // Second-precision Gregorian text compared with SQLite datetime(); for example,
             // 2020-01-05 10:00:00 selects rows edited at or after that second.
-            var comStr = (lastRedord?.xLastEditDate ?? DateTime.MinValue).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+            var comStr = (lastRecord?.xLastEditDate ?? DateTime.MinValue).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             foreach (var dbImportedExp in
                             srcDB.ExecuteStoreQuery<tblExp>("Select * from tblExp WHERE datetime(xLastEditDate)>={0}", comStr))
             {
@@ -95,9 +95,9 @@ namespace Drabera.Logic
             {
                 // A backup word is skipped when its English or its Persian text already exists, so
                 // each distinct pair is added only once.
-                var TRecord = destDB.tblMyExps.Where(p => p.xEN == dbImportedExp.xEN || p.xFA == dbImportedExp.xFA).FirstOrDefault();
+                var existing = destDB.tblMyExps.Where(p => p.xEN == dbImportedExp.xEN || p.xFA == dbImportedExp.xFA).FirstOrDefault();
 
-                if (TRecord == null)
+                if (existing == null)
                 {
                     var record = new tblMyExp();
                     record.xUnadvisedImport = dbImportedExp.xUnadvisedImport;
