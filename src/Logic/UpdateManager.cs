@@ -13,7 +13,7 @@ namespace Drabera.Logic
     public class UpdateManager
     {
         #region Updater
-        const string prductGuid = "{807911C0-54E3-4A95-A3FC-33AAA44A0798}";
+        const string productGuid = "{807911C0-54E3-4A95-A3FC-33AAA44A0798}";
         /// <summary>
         /// for new version downloading
         /// </summary>
@@ -98,23 +98,23 @@ namespace Drabera.Logic
             if (pTimeToBegin.TotalSeconds > 0)
             {
                 msg = e.ProgressPercentage + " %";
-                double __Kbps = ((long)(e.BytesReceived / 1024) / (DateTime.Now - updateStartTime).TotalSeconds);
-                double __REMTime = (((e.TotalBytesToReceive - e.BytesReceived) / 1024) / __Kbps);
+                double kbps = ((long)(e.BytesReceived / 1024) / (DateTime.Now - updateStartTime).TotalSeconds);
+                double remainingSeconds = (((e.TotalBytesToReceive - e.BytesReceived) / 1024) / kbps);
                 string timeRem = string.Empty;
-                if (__REMTime > 3600)
+                if (remainingSeconds > 3600)
                 {
-                    timeRem += ((int)__REMTime / 3600).ToString("00") + ":";
-                    __REMTime %= 3600;
+                    timeRem += ((int)remainingSeconds / 3600).ToString("00") + ":";
+                    remainingSeconds %= 3600;
                 }
-                if (__REMTime > 60)
+                if (remainingSeconds > 60)
                 {
-                    timeRem += ((int)__REMTime / 60).ToString("00") + ":";
-                    __REMTime %= 60;
+                    timeRem += ((int)remainingSeconds / 60).ToString("00") + ":";
+                    remainingSeconds %= 60;
                 }
                 msg += " ( " + (e.TotalBytesToReceive / 1024).ToString("#,##0") + " KB از " + (e.BytesReceived / 1024).ToString("#,##0") + " KB دریافت شده -";
-                timeRem += ((int)__REMTime).ToString("00") + " زمان باقیمانده";
+                timeRem += ((int)remainingSeconds).ToString("00") + " زمان باقیمانده";
                 msg += " " + timeRem + " )";
-                msg += " سرعت دریافت : " + __Kbps.ToString("#,##0.0") + " KB/S";
+                msg += " سرعت دریافت : " + kbps.ToString("#,##0.0") + " KB/S";
             }
             _Cancel = !OnUpdateProgress(e.ProgressPercentage, msg);
             if (_Cancel)
@@ -130,7 +130,7 @@ namespace Drabera.Logic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool OldVersionInstalled()
         {
-            ProductInstallation prd = new Microsoft.Deployment.WindowsInstaller.ProductInstallation(prductGuid);
+            ProductInstallation prd = new Microsoft.Deployment.WindowsInstaller.ProductInstallation(productGuid);
             return prd.IsInstalled;
         }
 
@@ -140,13 +140,13 @@ namespace Drabera.Logic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ImportOldVersionDB(bool unadvised = false)
         {
-            ProductInstallation prd = new Microsoft.Deployment.WindowsInstaller.ProductInstallation(prductGuid);
+            ProductInstallation prd = new Microsoft.Deployment.WindowsInstaller.ProductInstallation(productGuid);
             if (!prd.IsInstalled)
                 return;
             try
             {
-                string aConStr = Path.Combine(prd.InstallLocation, "DB.sqlite");
-                using (var aCon = new SQLiteConnection(string.Format("Data Source={0}", aConStr)))
+                string oldDbFile = Path.Combine(prd.InstallLocation, "DB.sqlite");
+                using (var aCon = new SQLiteConnection(string.Format("Data Source={0}", oldDbFile)))
                 {
                     aCon.Open();
                     SQLiteCommand aCmd = new SQLiteCommand("SELECT * FROM [Exp] WHERE ENG IS NOT NULL AND ENG<>'' AND Perse IS NOT NULL AND Perse <> ''", aCon);
