@@ -98,7 +98,7 @@ namespace Drabera.Logic
             if (pTimeToBegin.TotalSeconds > 0)
             {
                 msg = e.ProgressPercentage + " %";
-                double kbps = ((long)(e.BytesReceived / 1024) / (DateTime.Now - updateStartTime).TotalSeconds);
+                double kbps = ((e.BytesReceived / 1024) / (DateTime.Now - updateStartTime).TotalSeconds);
                 double remainingSeconds = (((e.TotalBytesToReceive - e.BytesReceived) / 1024) / kbps);
                 string timeRem = string.Empty;
                 if (remainingSeconds > 3600)
