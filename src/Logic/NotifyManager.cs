@@ -7,10 +7,9 @@ namespace Drabera.Logic
 
     public class NotifyManager
     {
-        #region Fields (2)
+        #region Fields (1)
 
         static List<NotifyData> _queue = null;
-        static Action<NotifyData> _onNotifyMessage;
 
         #endregion Fields
 
@@ -18,38 +17,8 @@ namespace Drabera.Logic
 
         // Public Events (1) 
 
-        public static event Action<NotifyData> OnNotifyMessage
-        {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            add
-            {
-                // Lock-free add: the combined delegate is stored only if no other thread changed
-                // the field meanwhile, otherwise it retries.
-                Action<NotifyData> handler2;
-                Action<NotifyData> current = _onNotifyMessage;
-                do
-                {
-                    handler2 = current;
-                    Action<NotifyData> handler3 = (Action<NotifyData>)System.Delegate.Combine(handler2, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref _onNotifyMessage, handler3, handler2);
-                }
-                while ((object)current != (object)handler2);
-            }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            remove
-            {
-                // Same compare-and-retry loop as add, using Delegate.Remove.
-                Action<NotifyData> handler2;
-                Action<NotifyData> current = _onNotifyMessage;
-                do
-                {
-                    handler2 = current;
-                    Action<NotifyData> handler3 = (Action<NotifyData>)System.Delegate.Remove(handler2, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref _onNotifyMessage, handler3, handler2);
-                }
-                while ((object)current != (object)handler2);
-            }
-        }
+        [method: MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public static event Action<NotifyData> OnNotifyMessage;
 
         #endregion Events
     
@@ -83,7 +52,7 @@ namespace Drabera.Logic
             var data = _queue[0];
             // Throws NullReferenceException if no handler is subscribed, and the item then stays
             // queued.
-            _onNotifyMessage(data);
+            OnNotifyMessage(data);
             // Removed only after the handler returns, so a handler that throws leaves the item at
             // the head of the queue.
             _queue.Remove(data);
