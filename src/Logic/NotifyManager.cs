@@ -27,7 +27,6 @@ namespace Drabera.Logic
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         static NotifyManager()
         {
-            _queue = null;
             _queue = new List<NotifyData>();
         }
 
