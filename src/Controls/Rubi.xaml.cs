@@ -94,11 +94,11 @@ namespace Drabera.Controls
 			NotifyManager.OnNotifyMessage += NotifyManager_OnNotifyMessage;
 		}
 
-		private void _calendar_OnAlarm(string obj)
+		private void _calendar_OnAlarm(string alarmText)
 		{
 			Dispatcher.BeginInvoke((Action)(() =>
 			{
-				ShowDialog(String.Format("[アラーム：{0}]\n{1}", DateTime.Now.ToString("HH:mm"), obj), null, true);
+				ShowDialog(String.Format("[アラーム：{0}]\n{1}", DateTime.Now.ToString("HH:mm"), alarmText), null, true);
 			}));
 		}
 
@@ -118,11 +118,11 @@ namespace Drabera.Controls
 			}
 		}
 
-		private void NotifyManager_OnNotifyMessage(NotifyManager.NotifyData obj)
+		private void NotifyManager_OnNotifyMessage(NotifyManager.NotifyData notify)
 		{
 			Dispatcher.BeginInvoke((Action)(() =>
 			{
-				ShowDialog(obj.Msg, obj.Callback, false);
+				ShowDialog(notify.Msg, notify.Callback, false);
 
 			}));
 		}
@@ -530,10 +530,10 @@ namespace Drabera.Controls
 			this.ShowExp(expToView);
 		}
 
-		private void _expressions_OnEditExp(ExpressionManager.ExpressionData obj)
+		private void _expressions_OnEditExp(ExpressionManager.ExpressionData exp)
 		{
 			IsShowState = false;
-			this.ShowWrite(obj);
+			this.ShowWrite(exp);
 		}
 		#endregion
 
@@ -559,9 +559,9 @@ namespace Drabera.Controls
 			_options.State = Options.OptionsState.Show;
 		}
 
-		private void _options_OnRequestSync(Action obj)
+		private void _options_OnRequestSync(Action onSynced)
 		{
-			OnRequestSync(obj);
+			OnRequestSync(onSynced);
 		}
 		#endregion
 
@@ -715,9 +715,9 @@ namespace Drabera.Controls
 		#endregion
 
 		#region 閉じるまで、もうちょっと処理が必要な子
-		private void _write_OnShowUserExp(ExpressionManager.ExpressionData obj)
+		private void _write_OnShowUserExp(ExpressionManager.ExpressionData exp)
 		{
-			this.ShowThisExpForce(obj);
+			this.ShowThisExpForce(exp);
 		}
 		#endregion
 
@@ -754,12 +754,12 @@ namespace Drabera.Controls
 		#endregion
 
 		#region エクスプレッションを切り替える前のハンドラ処理
-		private bool _expressions_OnStateBeforeChange(Exp.ExpState arg)
+		private bool _expressions_OnStateBeforeChange(Exp.ExpState newState)
 		{
 			// Ads are only tried when a list is closing and exactly WaitAdsCounter lists have been
 			// shown since the last try; the counter then restarts and the wait is re-read from
 			// Config.
-			if (!this._stopAdsInterval && arg == Exp.ExpState.Hide
+			if (!this._stopAdsInterval && newState == Exp.ExpState.Hide
 				&& this._expressionIntervalCounter == this.WaitAdsCounter)
 			{
 				this._expressionIntervalCounter = 0;
