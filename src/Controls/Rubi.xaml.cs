@@ -359,19 +359,19 @@ namespace Drabera.Controls
 		#region BlindCharacterメソッド
 		private void BlindCharacter()
 		{
-			int seed = Utility.Random.Next(1, 6);
+			int characterNumber = Utility.Random.Next(1, 6);
 			// A roll equal to the current character is nudged to a neighbour, 5 going down to 4
 			// and anything else going up, so the look always changes and the result stays within 1
 			// to 5; Random.Next(1, 6) never returns 6.
-			if ((int)this.Character == seed) seed = seed == 5 ? seed - 1 : seed + 1;
+			if ((int)this.Character == characterNumber) characterNumber = characterNumber == 5 ? characterNumber - 1 : characterNumber + 1;
 
 
 			// Eye overlays follow the chosen image: both are shown for 3, 4 and 5, only the left
 			// eye for 1, and neither for 2.
-			eyeRight.Visibility = seed > 2 ? Visibility.Visible : Visibility.Hidden;
-			eyeLeft.Visibility = seed == 2 ? Visibility.Hidden : Visibility.Visible;
+			eyeRight.Visibility = characterNumber > 2 ? Visibility.Visible : Visibility.Hidden;
+			eyeLeft.Visibility = characterNumber == 2 ? Visibility.Hidden : Visibility.Visible;
 
-			this.SetCharacter((RubiCharacter)seed);
+			this.SetCharacter((RubiCharacter)characterNumber);
 		}
 		#endregion
 
@@ -416,14 +416,14 @@ namespace Drabera.Controls
 			// 大きい場合は何もしない。
 			if (this.CharacterSize == RubiCharacterSize.Big) return;
 
-			var sw = this.Resources["blink"] as Storyboard;
+			var blinkStoryboard = this.Resources["blink"] as Storyboard;
 			if (blink)
 			{
-				sw.Begin();
+				blinkStoryboard.Begin();
 			}
 			else
 			{
-				sw.Stop();
+				blinkStoryboard.Stop();
 			}
 		}
 		#endregion
@@ -604,15 +604,15 @@ namespace Drabera.Controls
 				return false;
 			}
 
-			AdsManager.AdsData exp;
-			if (AdsManager.GetNext(out exp))
+			AdsManager.AdsData ads;
+			if (AdsManager.GetNext(out ads))
 			{
-				var ueExp = exp.Content;
-				if (ueExp == null) return false;
+				var content = ads.Content;
+				if (content == null) return false;
 
 				// A super ad opens in its own window and halts the ad rotation until that window
 				// closes; false is returned because nothing was placed over the list.
-				if (exp.Super)
+				if (ads.Super)
 				{
 					// スーパーアドは別のウインドウで出す。
 					if (_superAds == null)
@@ -620,7 +620,7 @@ namespace Drabera.Controls
 						_superAds = new SuperAdsWindow();
 						_superAds.Closed += _superAds_Closed;
 					}
-					_superAds.SetAds(exp);
+					_superAds.SetAds(ads);
 					_superAds.Show();
 
 					this._stopAdsInterval = true;
@@ -639,7 +639,7 @@ namespace Drabera.Controls
 						int index = this.LayoutRoot.Children.IndexOf(_expressions);
 						this.LayoutRoot.Children.Insert(index, _ads);
 					}
-					_ads.ShowIt(exp);
+					_ads.ShowIt(ads);
 					return true;
 				}
 
