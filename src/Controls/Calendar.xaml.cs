@@ -1133,7 +1133,7 @@ namespace Drabera.Controls {
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void PreviousYear_Click(object e, System.Windows.RoutedEventArgs o) {
+        private void PreviousYear_Click(object sender, System.Windows.RoutedEventArgs e) {
             // Year navigation keeps the month. Month 12 is reached through FillMonth, which
             // handles leap and non-leap lengths.
             this.currentYear = (this.currentYear - 1);
@@ -1141,19 +1141,19 @@ namespace Drabera.Controls {
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void NextYear_Click(object e, System.Windows.RoutedEventArgs o) {
+        private void NextYear_Click(object sender, System.Windows.RoutedEventArgs e) {
             this.currentYear = (this.currentYear + 1);
             this.FillMonth(this.currentYear, this.currentMonth);
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void GoToToday_Click(object e, System.Windows.RoutedEventArgs o) {
+        private void GoToToday_Click(object sender, System.Windows.RoutedEventArgs e) {
             this.FillMonth(this.todayYear, this.todayMonth);
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void Day_MouseLeftButtonDown(object e, System.Windows.Input.MouseButtonEventArgs o) {
-            this.selectedCellName = System.Text.RegularExpressions.Regex.Replace(((System.Windows.Controls.Grid)(e)).Name, "^Grid", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        private void Day_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
+            this.selectedCellName = System.Text.RegularExpressions.Regex.Replace(((System.Windows.Controls.Grid)(sender)).Name, "^Grid", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             System.Windows.Shapes.Rectangle clickedGrey = (this.FindName("Rectangle" + this.selectedCellName) as System.Windows.Shapes.Rectangle);
             // Style references are compared by identity with the shared resource instances. Cells
             // drawn in those three styles (Fridays and the days of other months) open no editor.
@@ -1314,7 +1314,7 @@ namespace Drabera.Controls {
         /// حذف یادآوری
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void BtnDelete_Click(object e, System.Windows.RoutedEventArgs o) {
+        private void BtnDelete_Click(object sender, System.Windows.RoutedEventArgs e) {
             this.DeleteEvent(this.selectedYear, this.selectedMonth, this.selectedDay);
             // Reloads alarmTime, as save does, so a deleted reminder for today raises no alarm.
             this.RefreshToday();
@@ -1400,9 +1400,9 @@ namespace Drabera.Controls {
         /// با چرخش چه به جلو چه به عقب ماه تغییر میکند
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void CalendarData_PreviewMouseWheel(object e, System.Windows.Input.MouseWheelEventArgs o) {
+        private void CalendarData_PreviewMouseWheel(object sender, System.Windows.Input.MouseWheelEventArgs e) {
             if ((this.CalendarData.Visibility == System.Windows.Visibility.Visible)) {
-                if ((0 > o.Delta)) {
+                if ((0 > e.Delta)) {
                     this.PreviousMonth_Click(null, null);
                 }
                 else {
@@ -1412,14 +1412,14 @@ namespace Drabera.Controls {
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void BtnClose_Click(object e, System.Windows.RoutedEventArgs o) {
+        private void BtnClose_Click(object sender, System.Windows.RoutedEventArgs e) {
             Drabera.Logic.Utility.PlaySound(Drabera.Logic.Config.ClickSound, false);
             this.State = Drabera.Controls.Calendar.CalendarState.Hide;
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void TextBox_MouseRightButtonUp(object e, System.Windows.Input.MouseButtonEventArgs o) {
-            o.Handled = true;
+        private void TextBox_MouseRightButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e) {
+            e.Handled = true;
         }
     }
 }
