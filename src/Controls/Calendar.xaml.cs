@@ -150,22 +150,22 @@ namespace Drabera.Controls {
         }
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ChangeState(Drabera.Controls.Calendar.CalendarState e) {
-            if (((e == Drabera.Controls.Calendar.CalendarState.Hide) 
+        private void ChangeState(Drabera.Controls.Calendar.CalendarState newState) {
+            if (((newState == Drabera.Controls.Calendar.CalendarState.Hide) 
                         && (this.EventGrid.Visibility == System.Windows.Visibility.Visible))) {
                 // Resets the red error border so it is not still shown the next time the editor
                 // opens.
                 this.ShowEventTextError(false);
-                System.Windows.Media.Animation.Storyboard key = ((System.Windows.Media.Animation.Storyboard)(this.TryFindResource("Hide2HitCalendarEvent")));
-                key.Begin();
+                System.Windows.Media.Animation.Storyboard storyboard = ((System.Windows.Media.Animation.Storyboard)(this.TryFindResource("Hide2HitCalendarEvent")));
+                storyboard.Begin();
                 return;
             }
             // Repeated requests for the current state do nothing: no sound, no event, no
             // transition.
-            if ((this.state == e)) {
+            if ((this.state == newState)) {
                 return;
             }
-            this.state = e;
+            this.state = newState;
             // Raised after the field changes, so handlers reading State see the new value.
             this.OnStateChanged(this, null);
             if ((this.state == Drabera.Controls.Calendar.CalendarState.Show)) {
@@ -173,10 +173,10 @@ namespace Drabera.Controls {
                 // Refreshes today before showing, so a panel left open across midnight, or
                 // reopened the next day, marks the right day and loads that day's alarm.
                 this.RefreshToday();
-                System.Windows.Media.Animation.Storyboard key = ((System.Windows.Media.Animation.Storyboard)(this.TryFindResource("Show2HitCalendarState")));
+                System.Windows.Media.Animation.Storyboard storyboard = ((System.Windows.Media.Animation.Storyboard)(this.TryFindResource("Show2HitCalendarState")));
                 // Stops the fade-in storyboard on Box. The Show visual state below then sets Box
                 // visible.
-                key.Stop();
+                storyboard.Stop();
                 // Always reopens on the current month, whatever month was being browsed when the
                 // panel was hidden.
                 this.GoToToday_Click(null, null);
@@ -194,7 +194,7 @@ namespace Drabera.Controls {
             this.currentYear = year;
             this.currentMonth = month;
             // Value is overwritten inside the loop before it is read.
-            System.DateTime kmehesab = this.persianCalendar.ToDateTime(this.currentYear, this.currentMonth, 15, 1, 1, 1, 1);
+            System.DateTime date = this.persianCalendar.ToDateTime(this.currentYear, this.currentMonth, 15, 1, 1, 1, 1);
             int day = 1;
             this.TextBlockThisMonth.Text = (Drabera.Logic.Extensions.convertToPersianMonth(this.currentMonth) + (" " + Drabera.Logic.Extensions.convertToPersianNumber(this.currentYear)));
             // DayOfWeek.ToString gives the English day name. convertToPersianDay turns it into the
@@ -214,17 +214,17 @@ namespace Drabera.Controls {
             for (int i = 0; (i < 42); i++) {
                 // The time-of-day parts are arbitrary. Only the date is used for the Gregorian and
                 // lunar conversions.
-                kmehesab = this.persianCalendar.ToDateTime(year, month, day, 1, 1, 1, 1);
+                date = this.persianCalendar.ToDateTime(year, month, day, 1, 1, 1, 1);
                 string persianText = Drabera.Logic.Extensions.convertToPersianNumber(day);
-                string hijriText = Drabera.Logic.Extensions.convertToPersianNumber(this.hijriCalendar.GetDayOfMonth(kmehesab)) 
+                string hijriText = Drabera.Logic.Extensions.convertToPersianNumber(this.hijriCalendar.GetDayOfMonth(date)) 
                             + " " 
-                            + Drabera.Logic.Extensions.convertToHigriMonth(this.hijriCalendar.GetMonth(kmehesab)) 
+                            + Drabera.Logic.Extensions.convertToHigriMonth(this.hijriCalendar.GetMonth(date)) 
                             + " " 
-                            + Drabera.Logic.Extensions.convertToPersianNumber(this.hijriCalendar.GetYear(kmehesab));
+                            + Drabera.Logic.Extensions.convertToPersianNumber(this.hijriCalendar.GetYear(date));
                 // Gregorian day and year stay in Latin digits, and only the month name is Persian.
-                string gregorianText = kmehesab.Day + (" " 
-                        + (this.GetMiladiMonthName(kmehesab.Month) + (" " + kmehesab.Year)));
-                wDay = this.persianCalendar.GetDayOfWeek(kmehesab).ToString();
+                string gregorianText = date.Day + (" " 
+                        + (this.GetMiladiMonthName(date.Month) + (" " + date.Year)));
+                wDay = this.persianCalendar.GetDayOfWeek(date).ToString();
                 eventTooltip = "";
                 // Cells outside the shown month skip every database lookup and get the dimmed
                 // styles.
@@ -1170,13 +1170,13 @@ namespace Drabera.Controls {
             this.selectedDay = Drabera.Logic.Extensions.convertToInteger((this.FindName("TextBlock" + this.selectedCellName) as System.Windows.Controls.TextBlock).Text);
             // The Gregorian and lunar parts of the selection are worked out again from the Solar
             // date rather than parsed from the cell text.
-            System.DateTime kmehesab = this.persianCalendar.ToDateTime(this.selectedYear, this.selectedMonth, this.selectedDay, 1, 1, 1, 1);
-            this.selectedMiladiDay = kmehesab.Day;
-            this.selectedMiladiMonth = kmehesab.Month;
-            this.selectedMiladiYear = kmehesab.Year;
-            this.selectedHijriYear = this.hijriCalendar.GetYear(kmehesab);
-            this.selectedHijriMonth = this.hijriCalendar.GetMonth(kmehesab);
-            this.selectedHijriDay = this.hijriCalendar.GetDayOfMonth(kmehesab);
+            System.DateTime date = this.persianCalendar.ToDateTime(this.selectedYear, this.selectedMonth, this.selectedDay, 1, 1, 1, 1);
+            this.selectedMiladiDay = date.Day;
+            this.selectedMiladiMonth = date.Month;
+            this.selectedMiladiYear = date.Year;
+            this.selectedHijriYear = this.hijriCalendar.GetYear(date);
+            this.selectedHijriMonth = this.hijriCalendar.GetMonth(date);
+            this.selectedHijriDay = this.hijriCalendar.GetDayOfMonth(date);
             this.TextBlockSelectedDateShamsi.Text = ((this.FindName("TextBlock" + this.selectedCellName) as System.Windows.Controls.TextBlock).Text + " " + this.TextBlockThisMonth.Text);
             this.TextBlockSelectedDateMiladi.Text = ((this.FindName("TextBlock" + this.selectedCellName + "Miladi") as System.Windows.Controls.TextBlock).Text);
             this.TextBlockSelectedDateHijri.Text = ((this.FindName("TextBlock" + this.selectedCellName + "Hijri") as System.Windows.Controls.TextBlock).Text);
@@ -1197,12 +1197,12 @@ namespace Drabera.Controls {
                 this.txtHour.Text = now.ToString("HH");
                 this.txtMin.Text = now.ToString("mm");
             }
-            System.Windows.Media.Animation.Storyboard key = ((System.Windows.Media.Animation.Storyboard)(this.TryFindResource("Show2HitCalendarEvent")));
+            System.Windows.Media.Animation.Storyboard storyboard = ((System.Windows.Media.Animation.Storyboard)(this.TryFindResource("Show2HitCalendarEvent")));
             // The handler is taken off the storyboard before it is added, so handlers do not pile
             // up across repeated opens.
-            key.Completed -= this.ShowEventStoryboard_Completed;
-            key.Completed += this.ShowEventStoryboard_Completed;
-            key.Begin();
+            storyboard.Completed -= this.ShowEventStoryboard_Completed;
+            storyboard.Completed += this.ShowEventStoryboard_Completed;
+            storyboard.Begin();
             Drabera.Logic.Utility.PlaySound(Drabera.Logic.Config.ClickSound, false);
         }
         
@@ -1225,9 +1225,9 @@ namespace Drabera.Controls {
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BtnSave_Click(object sender, System.Windows.RoutedEventArgs e) {
             this.ShowEventTextError(false);
-            string temp = this.TextBoxEventText.Text.Trim();
+            string eventText = this.TextBoxEventText.Text.Trim();
             // Whitespace-only text counts as empty. It shows the error border and saves nothing.
-            if (string.IsNullOrEmpty(temp)) {
+            if (string.IsNullOrEmpty(eventText)) {
                 this.ShowEventTextError(true);
                 return;
             }
@@ -1249,7 +1249,7 @@ namespace Drabera.Controls {
                     newRow.xDay = this.selectedDay;
                     newRow.xHour = hour;
                     newRow.xMinute = minute;
-                    newRow.xContent = temp;
+                    newRow.xContent = eventText;
                     entity.tblCalendarEvents.AddObject(newRow);
                 }
                 else {
@@ -1258,7 +1258,7 @@ namespace Drabera.Controls {
                     dbRow.xDay = this.selectedDay;
                     dbRow.xHour = hour;
                     dbRow.xMinute = minute;
-                    dbRow.xContent = temp;
+                    dbRow.xContent = eventText;
                 }
                 // Changes are written before the grid is redrawn, so FillMonth and RefreshToday
                 // read the saved row.
