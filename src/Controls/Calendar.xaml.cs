@@ -261,8 +261,8 @@ namespace Drabera.Controls {
                             // red when the day is a holiday or a Friday.
                             if (this.HasEvent(year, month, day, true)) {
                                 eventTooltip = this.GetEventText(year, month, day);
-                                this.SetDayCell(i, persianText, hijriText, gregorianText, "CurrentMonthEvent", ((bool)((txtRed 
-                                                    || (Drabera.Logic.Extensions.convertToPersianDay(wDay) == "جمعه")))) ? "CurrentMonthTextRed" : "CurrentMonthText", "CurrentMonthEvent", "CurrentMonthEvent", eventTooltip);
+                                this.SetDayCell(i, persianText, hijriText, gregorianText, "CurrentMonthEvent", (txtRed 
+                                                    || (Drabera.Logic.Extensions.convertToPersianDay(wDay) == "جمعه")) ? "CurrentMonthTextRed" : "CurrentMonthText", "CurrentMonthEvent", "CurrentMonthEvent", eventTooltip);
                             }
                         }
                         else {
@@ -313,8 +313,7 @@ namespace Drabera.Controls {
             // On overflow the day becomes advance itself (day 1 of the next month for a step of
             // 1). Larger steps would land on the wrong day, because the overflow amount is not
             // carried.
-            int tempDay = day;
-            tempDay = (tempDay + advance);
+            int tempDay = (day + advance);
             if (((month <= 6) 
                         && (tempDay > 31))) {
                 day = advance;
@@ -352,8 +351,7 @@ namespace Drabera.Controls {
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReduceDay(ref int year, ref int month, ref int day, int reduce) {
-            int tempDay = day;
-            tempDay = (tempDay - reduce);
+            int tempDay = (day - reduce);
             // Month 1 borrows from month 12 of the previous year, whose length (30 or 29) depends
             // on that year being leap. For example, with reduce 2 in a non-leap year, the days
             // start at 29 - 2 + 1 = 28.
@@ -1361,8 +1359,7 @@ namespace Drabera.Controls {
                                 && ((calendar.xMonth == month) 
                                 && (calendar.xDay == day))))).FirstOrDefault();
                 if ((dbRow != null)) {
-                    System.Nullable<long> tmp = dbRow.xHour;
-                    return new System.Nullable<System.TimeSpan>(new System.TimeSpan(((int)(tmp.Value)), ((int)(dbRow.xMinute.Value)), 0));
+                    return new System.Nullable<System.TimeSpan>(new System.TimeSpan(((int)(dbRow.xHour.Value)), ((int)(dbRow.xMinute.Value)), 0));
                 }
             }
             return null;
