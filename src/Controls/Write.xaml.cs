@@ -445,10 +445,9 @@ namespace Drabera.Controls {
         }
 
         /// <summary>
-        /// Despite its name this handler deletes the expression of its row; the row's Delete button
-        /// uses it.
+        /// Deletes the expression of its own row; the row's Delete button uses it.
         /// </summary>
-        private void ClickMyExpEdit(object sender, RoutedEventArgs e) {
+        private void ClickMyExpDelete(object sender, RoutedEventArgs e) {
             Logic.Utility.PlaySound(Logic.Config.ClickSound);
             var deleted = (sender as FrameworkElement).DataContext as Logic.ExpressionManager.ExpressionData;
             Logic.ExpressionManager.DeleteUserExp(deleted.ID);
