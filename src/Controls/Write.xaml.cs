@@ -264,18 +264,18 @@ namespace Drabera.Controls {
                         txtEditEN.Text = "";
                         txtEditFA.Text = "";
                     }
-                    bool isEmptztEditEN = (!isReset && string.IsNullOrWhiteSpace(txtEditEN.Text));
-                    txtEditEN.BorderBrush = isEmptztEditEN ? new SolidColorBrush(Colors.Red) : new SolidColorBrush((Color)ColorConverter.ConvertFromString("#474747"));
+                    bool isEmptyEditEN = (!isReset && string.IsNullOrWhiteSpace(txtEditEN.Text));
+                    txtEditEN.BorderBrush = isEmptyEditEN ? new SolidColorBrush(Colors.Red) : new SolidColorBrush((Color)ColorConverter.ConvertFromString("#474747"));
 
-                    bool isEmptztEditFA = (!isReset && string.IsNullOrWhiteSpace(txtEditFA.Text));
-                    txtEditFA.BorderBrush = isEmptztEditFA ? new SolidColorBrush(Colors.Red) : new SolidColorBrush((Color)ColorConverter.ConvertFromString("#474747"));
+                    bool isEmptyEditFA = (!isReset && string.IsNullOrWhiteSpace(txtEditFA.Text));
+                    txtEditFA.BorderBrush = isEmptyEditFA ? new SolidColorBrush(Colors.Red) : new SolidColorBrush((Color)ColorConverter.ConvertFromString("#474747"));
 
-                    if(isEmptztEditEN) {
+                    if(isEmptyEditEN) {
                         txtEditEN.Focus();
-                    } else if(isEmptztEditFA) {
+                    } else if(isEmptyEditFA) {
                         txtEditFA.Focus();
                     }
-                    isValid = !isEmptztEditEN && !isEmptztEditFA;
+                    isValid = !isEmptyEditEN && !isEmptyEditFA;
                     break;
                 case WriteState.ShowInboxUI:
                     if(isReset) {
@@ -430,9 +430,9 @@ namespace Drabera.Controls {
 
         private void ClickOutboxView(object sender, RoutedEventArgs e) {
             Logic.Utility.PlaySound(Logic.Config.ClickSound);
-            var selectedInbox = OutboxDataGrid.SelectedItem as Logic.MessageManager.MessageData;
-            if(selectedInbox != null) {
-                ShowOutboxView(selectedInbox);
+            var selectedOutbox = OutboxDataGrid.SelectedItem as Logic.MessageManager.MessageData;
+            if(selectedOutbox != null) {
+                ShowOutboxView(selectedOutbox);
             }
         }
 
@@ -487,8 +487,8 @@ namespace Drabera.Controls {
             if(targetMsg.IsSubmited) {
                 // SubmitDate is cast from a nullable value and is only read when IsSubmited is
                 // true.
-                var test = Logic.Utility.GregorianToJalaliDate((DateTime)targetMsg.SubmitDate);
-                lblOK.Text = "ارسال شد در تاریخ " + test.ShortDate + " و در ساعت " + test.Time;
+                var submitDate = Logic.Utility.GregorianToJalaliDate((DateTime)targetMsg.SubmitDate);
+                lblOK.Text = "ارسال شد در تاریخ " + submitDate.ShortDate + " و در ساعت " + submitDate.Time;
             }
             // The sent label shares the delete button's visibility, so both appear exactly for
             // sent messages.
@@ -523,9 +523,9 @@ namespace Drabera.Controls {
         private void ClickOutboxDataGrid(object sender, MouseButtonEventArgs e) {
             if(e.ChangedButton == MouseButton.Left) {
                 Logic.Utility.PlaySound(Logic.Config.ClickSound);
-                var selectedInbox = OutboxDataGrid.SelectedItem as Logic.MessageManager.MessageData;
-                if(selectedInbox != null) {
-                    ShowOutboxView(selectedInbox);
+                var selectedOutbox = OutboxDataGrid.SelectedItem as Logic.MessageManager.MessageData;
+                if(selectedOutbox != null) {
+                    ShowOutboxView(selectedOutbox);
                 }
             }
         }
