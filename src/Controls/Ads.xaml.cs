@@ -60,8 +60,8 @@ namespace Drabera.Controls
                 // Subscribes to the Show storyboard so the countdown starts only after the fade-in
                 // finishes; the handler is taken off the storyboard before it is added, so each
                 // show has exactly one.
-                state.Storyboard.Completed -= new EventHandler(ShowIt_HideCompleted);
-                state.Storyboard.Completed += new EventHandler(ShowIt_HideCompleted);
+                state.Storyboard.Completed -= new EventHandler(ShowStoryboard_Completed);
+                state.Storyboard.Completed += new EventHandler(ShowStoryboard_Completed);
             }
             else
             {
@@ -69,9 +69,9 @@ namespace Drabera.Controls
             }
             VisualStateUtilities.GoToState(this.LayoutRoot, _state.ToString(), true);
         }
-        private void ShowIt_HideCompleted(object sender, EventArgs e)
+        private void ShowStoryboard_Completed(object sender, EventArgs e)
         {
-            (sender as Clock).Completed -= new EventHandler(ShowIt_HideCompleted);
+            (sender as Clock).Completed -= new EventHandler(ShowStoryboard_Completed);
             // Waits 500 ms after the fade-in before the countdown ring starts filling.
             Runtime.CallAfter(500, delegate { ShowPercentAnimation(); }, false);
         }
