@@ -60,8 +60,8 @@ namespace Drabera.Controls
                 // Subscribes to the Show storyboard so the countdown starts only after the fade-in
                 // finishes; the handler is taken off the storyboard before it is added, so each
                 // show has exactly one.
-                state.Storyboard.Completed -= new EventHandler(ShowStoryboard_Completed);
-                state.Storyboard.Completed += new EventHandler(ShowStoryboard_Completed);
+                state.Storyboard.Completed -= ShowStoryboard_Completed;
+                state.Storyboard.Completed += ShowStoryboard_Completed;
             }
             else
             {
@@ -71,7 +71,7 @@ namespace Drabera.Controls
         }
         private void ShowStoryboard_Completed(object sender, EventArgs e)
         {
-            (sender as Clock).Completed -= new EventHandler(ShowStoryboard_Completed);
+            (sender as Clock).Completed -= ShowStoryboard_Completed;
             // Waits 500 ms after the fade-in before the countdown ring starts filling.
             Runtime.CallAfter(500, delegate { ShowPercentAnimation(); }, false);
         }
@@ -103,7 +103,7 @@ namespace Drabera.Controls
                 var aniHeight = new DoubleAnimation(this.AdsContentStack.ActualHeight + 50, 200,
                     new Duration(TimeSpan.FromSeconds(1)));
                 // The ad is closed and released only after the box has finished shrinking.
-                aniHeight.Completed += new EventHandler(AdsBox_HideCompleted);
+                aniHeight.Completed += AdsBox_HideCompleted;
                 aniHeight.EasingFunction = new CircleEase() { EasingMode = System.Windows.Media.Animation.EasingMode.EaseInOut };
                 this.AdsBox.BeginAnimation(FrameworkElement.HeightProperty, aniHeight);
             });
@@ -111,7 +111,7 @@ namespace Drabera.Controls
         }
         private void AdsBox_HideCompleted(object sender, EventArgs e)
         {
-            (sender as AnimationClock).Completed -= new EventHandler(AdsBox_HideCompleted);
+            (sender as AnimationClock).Completed -= AdsBox_HideCompleted;
             _adsData.Close();
             _adsData = null;
         }
@@ -120,19 +120,19 @@ namespace Drabera.Controls
             var aniTime = new DoubleAnimation(0, 100d, new Duration(TimeSpan.FromSeconds(_adsData.Duration)));
             // Ten frames a second is enough for the countdown ring and keeps redraw cost low.
             Timeline.SetDesiredFrameRate(aniTime, 10);
-            aniTime.Completed += new EventHandler(aniTime_Completed);
+            aniTime.Completed += aniTime_Completed;
             this.pbarTime.BeginAnimation(Drabera.Controls.Common.CircularProgressBar.PercentageProperty, aniTime);
         }
         private void aniTime_Completed(object sender, EventArgs e)
         {
-            (sender as AnimationClock).Completed -= new EventHandler(aniTime_Completed);
+            (sender as AnimationClock).Completed -= aniTime_Completed;
             HideIfElapsed();
         }
         private void HideIfElapsed()
         {
             // Hides only when the ring is full and the pointer is outside; a pointer still over
             // the ad keeps it open until MouseLeave calls this again.
-            if (pbarTime.Percentage == 100 && _isMouseOver == false)
+            if (pbarTime.Percentage == 100 && !_isMouseOver)
             {
                 this.State = AdsState.Hide;
             }
