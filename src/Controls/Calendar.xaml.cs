@@ -335,7 +335,7 @@ namespace Drabera.Controls {
                     }
                     else {
                         if (((month == 12) 
-                                    && (this.persianCalendar.IsLeapYear(year) == false 
+                                    && (!this.persianCalendar.IsLeapYear(year) 
                                     && (tempDay > 29)))) {
                             day = advance;
                             this.AdvanceMonth(ref year, ref month, 1);

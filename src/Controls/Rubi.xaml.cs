@@ -163,7 +163,7 @@ namespace Drabera.Controls
 			}
 
 			// スタンバイタイマーをカウント
-			if (IsShowState == false)
+			if (!IsShowState)
 			{
 				// The counter only grows while nothing is open; any open panel or the menu resets
 				// it to 0, so both waits are counted from the moment the last panel closed.
@@ -474,7 +474,7 @@ namespace Drabera.Controls
 		public void PopMenu()
 		{
 			// 他いたら実行しない。
-			if (this.IsShowState == false)
+			if (!this.IsShowState)
 			{
 				this.State = RubiState.ShowMenu;
 

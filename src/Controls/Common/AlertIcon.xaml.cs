@@ -35,8 +35,8 @@ namespace Drabera.Controls.Common
                 _rubiMode = value;
                 // Exactly one path is visible; Hidden keeps its layout space, so switching never
                 // resizes the grid.
-                path.Visibility = (_rubiMode == true) ? Visibility.Hidden : Visibility.Visible;
-                path1.Visibility = (_rubiMode == true) ? Visibility.Visible : Visibility.Hidden;
+                path.Visibility = _rubiMode ? Visibility.Hidden : Visibility.Visible;
+                path1.Visibility = _rubiMode ? Visibility.Visible : Visibility.Hidden;
                 if (this.PropertyChanged != null) {
                     // Raised on every set, even if the value is unchanged.
                     this.PropertyChanged(this, new PropertyChangedEventArgs("RubiMode")); 
