@@ -39,17 +39,17 @@ namespace Drabera.Controls
             this.UpdateLayout();
             this.State = AdsState.Show;
         }
-        private void ChangeState(AdsState e)
+        private void ChangeState(AdsState newState)
         {
-            if (_state == e)
+            if (_state == newState)
             {
                 return;
             }
-            _state = e;
+            _state = newState;
             // Raised before the content and visual state change, and with no null check, so
             // showing or hiding throws unless a handler is attached.
             this.OnStateChanged(this, null);
-            if (e == AdsState.Show)
+            if (newState == AdsState.Show)
             {
                 this.ShowContent();
                 var stateName = _state.ToString();

@@ -46,22 +46,22 @@ namespace Drabera.Controls
             this.btnNo.Visibility = this.btnYes.Visibility;
             this.State = DialogState.Show;
         }
-        private void ChangeState(DialogState e)
+        private void ChangeState(DialogState newState)
         {
-            if (_state == e)
+            if (_state == newState)
             { return; }
             // The callback runs before the state changes, so it sees the dialog still shown;
             // _result is true only if Yes was clicked, so Close, No and the timeout all report
             // false.
-            if (e == DialogState.Hide && _callback != null)
+            if (newState == DialogState.Hide && _callback != null)
             {
                 _callback(_result);
             }
-            _state = e;
+            _state = newState;
             // Raised before the animation and visual state change, with no null check, so a
             // handler must be attached.
             this.OnStateChanged(this, null);
-            if (e == DialogState.Show)
+            if (newState == DialogState.Show)
             {
                 ShowContent();
             }

@@ -535,10 +535,10 @@ namespace Drabera.Controls
         /// Any result other than Succeed that has a message shows the error overlay. A result with
         /// no case listed here leaves the text empty and is treated as success.
         /// </summary>
-        void SaveChangesCompleted(ResultStatus en)
+        void SaveChangesCompleted(ResultStatus result)
         {
             lblSendError.Text = "";
-            switch (en)
+            switch (result)
             {
                 case ResultStatus.IllegalUse:
                     lblSendError.Text = Properties.Resources.IllegalUseError;

@@ -149,8 +149,8 @@ namespace Drabera.Controls {
         /// a user-defined item last. Validation and the free-text box both rely on these two fixed
         /// positions.
         /// </summary>
-        void ResetCbExpType(Logic.ExpressionManager.ExpressionData e = null) {
-            bool isUpdate = (e != null);
+        void ResetCbExpType(Logic.ExpressionManager.ExpressionData exp = null) {
+            bool isUpdate = (exp != null);
             cbExpType.Items.Clear();
             cbExpType.Items.Add("Write_SelectBox_DefaultItem");
             cbExpType.SelectedIndex = 0;
@@ -170,17 +170,17 @@ namespace Drabera.Controls {
                 foreach(var item in cbExpType.Items) {
                     var castedItem = item as Logic.ExpressionManager.ExpressionType;
                     if(castedItem != null) {
-                        if(castedItem.ID == e.ExpTypeID) {
+                        if(castedItem.ID == exp.ExpTypeID) {
                             cbExpType.SelectedItem = castedItem;
                             break;
                         }
                     }
                 }
-                if(!string.IsNullOrEmpty(e.UserExpTypeName)) {
+                if(!string.IsNullOrEmpty(exp.UserExpTypeName)) {
                     if(cbExpType.SelectedIndex == 0) {
                         cbExpType.SelectedIndex = cbExpType.Items.Count - 1;
                     }
-                    txtNewExpType.Text = e.UserExpTypeName;
+                    txtNewExpType.Text = exp.UserExpTypeName;
                 }
             }
         }
@@ -202,9 +202,9 @@ namespace Drabera.Controls {
         /// neutral color and the warning animation stops; the result is still false, so a reset
         /// always plays the warning sound.
         /// </summary>
-        bool ValidationChecker(WriteState e, bool isReset = false) {
+        bool ValidationChecker(WriteState targetUI, bool isReset = false) {
             bool isValid = false;
-            switch(e) {
+            switch(targetUI) {
                 case WriteState.ShowWriteExpUI:
                     if(isReset) {
                         txtNewExpType.Text = "";
