@@ -792,7 +792,7 @@ namespace Drabera.Controls
 						var animLoadResult = (Storyboard)Resources["animLoadResultGrid"];
 						animLoadResult.Begin();
 					}
-					StopSpeedPopups(false);
+					SetWaiting(false);
 				}));
 		}
 
@@ -1102,9 +1102,9 @@ namespace Drabera.Controls
 
 		#region btnTranslateWord_Click
 
-		private void StopSpeedPopups(bool value)
+		private void SetWaiting(bool waiting)
 		{
-			if (value)
+			if (waiting)
 			{
 				Rubi.Speech.SpeakAsyncCancelAll();
 				ClearHighlight();
@@ -1112,13 +1112,13 @@ namespace Drabera.Controls
 
 			// Waiting being visible is the busy flag: it blocks hiding, idle counting and
 			// auto-close.
-			Waiting.Visibility = (value) ? Visibility.Visible : Visibility.Hidden;
+			Waiting.Visibility = (waiting) ? Visibility.Visible : Visibility.Hidden;
 		}
 
 		private void btnTranslateWord_Click(object sender, RoutedEventArgs e)
 		{
 			Utility.PlaySound(Config.ClickSound);
-			StopSpeedPopups(true);
+			SetWaiting(true);
 
 			var tag = btnTranslateWord.Tag as string;
 
@@ -1150,7 +1150,7 @@ namespace Drabera.Controls
 			{
 				// Online speech shows Waiting; completion and errors come back through GoogleAPI
 				// events.
-				StopSpeedPopups(true);
+				SetWaiting(true);
 				GoogleAPI.Speak(text, onlyWord);
 				return;
 			}
@@ -1182,7 +1182,7 @@ namespace Drabera.Controls
 						pbarTime.BeginAnimation(Common.CircularProgressBar.PercentageProperty, anim);
 					}
 
-					StopSpeedPopups(false);
+					SetWaiting(false);
 				}));
 		}
 
@@ -1199,7 +1199,7 @@ namespace Drabera.Controls
                         SpeakAsync(text, onlyWord, false);
                     }
                     
-                    StopSpeedPopups(false);
+                    SetWaiting(false);
                 }));
 		}
 
@@ -1344,7 +1344,7 @@ namespace Drabera.Controls
 
 		private void FindIt(bool inEn, string findItem, bool onlyMyExp)
 		{
-			StopSpeedPopups(true);
+			SetWaiting(true);
 
 			Runtime.CallAfter(500, () =>
 			{
@@ -1363,12 +1363,12 @@ namespace Drabera.Controls
 						lstFAFindResult.ItemsSource = findResult;
 					}
 
-					StopSpeedPopups(false);
+					SetWaiting(false);
 				}
 				else
 				{
 					Utility.PlaySound(Config.WarningSound);
-					StopSpeedPopups(false);
+					SetWaiting(false);
 					lblError.Text = Properties.Resources.ExpressionNotFound;
 					GridError.Visibility = Visibility.Visible;
 				}
@@ -1507,7 +1507,7 @@ namespace Drabera.Controls
 		private void btnTranslate_Click(object sender, RoutedEventArgs e)
 		{
 			Utility.PlaySound(Config.ClickSound);
-			StopSpeedPopups(true);
+			SetWaiting(true);
 			GoogleAPI.Translate(en, "en", "fa");
 		}
 
