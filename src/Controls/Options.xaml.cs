@@ -275,14 +275,14 @@ namespace Drabera.Controls
             Config.OnlyUserExp = chkOnlyUserExp.IsChecked.Value;
             Config.UseGoogleSpeech = chkUseGoogleSpeech.IsChecked.Value;
             Config.SpeakSpeed = (int)sldSpeakSpeed.Value;
-            ComboBoxItem cbEiFamily = cbEnFont.SelectedItem as ComboBoxItem;
-            ComboBoxItem cbFiFamily = cbFaFont.SelectedItem as ComboBoxItem;
+            ComboBoxItem enFontItem = cbEnFont.SelectedItem as ComboBoxItem;
+            ComboBoxItem faFontItem = cbFaFont.SelectedItem as ComboBoxItem;
             // The "Default" first entry is a plain string and not a ComboBoxItem, so choosing it
             // stores null as the font name.
-            Config.EnFontName = (cbEiFamily == null) ? null :
-                    cbEiFamily.Content.ToString();
-            Config.FaFontName = (cbFiFamily == null) ? null :
-                    cbFiFamily.Content.ToString();
+            Config.EnFontName = (enFontItem == null) ? null :
+                    enFontItem.Content.ToString();
+            Config.FaFontName = (faFontItem == null) ? null :
+                    faFontItem.Content.ToString();
             Config.EnFontSize = int.Parse(txtEnFontSize.Text);
             Config.FaFontSize = int.Parse(txtFaFontSize.Text);
             Config.Save();
