@@ -1234,7 +1234,7 @@ namespace Drabera.Controls
 				var tr = new TextRange(txtEN.ContentStart, txtEN.ContentEnd);
 				// Length is read before highlighting and serves as the denominator below; an empty
 				// text gives a division by zero that yields infinity, which is clamped to 100.
-				var l = tr.Text.Length;
+				var textLength = tr.Text.Length;
 				tr.ApplyPropertyValue(TextBlock.BackgroundProperty, txtEN.Background);
 				tr.ApplyPropertyValue(TextBlock.ForegroundProperty, txtEN.Foreground);
 
@@ -1257,13 +1257,13 @@ namespace Drabera.Controls
 
 				// Progress through the spoken text, padded by 5 characters. Example: position 10,
 				// count 4, length 38 gives (19 / 38) * 100 = 50, then halved to 25.
-				var p = (double)(e.CharacterPosition + e.CharacterCount + 5) / l * 100;
-				p = (p > 100) ? 100 : p;
+				var percent = (double)(e.CharacterPosition + e.CharacterCount + 5) / textLength * 100;
+				percent = (percent > 100) ? 100 : percent;
 				// Speech fills only the first half of the ring; speech_SpeakCompleted animates
 				// from the current percentage up to 100.
-				p /= 2;
+				percent /= 2;
 
-				var anim = new DoubleAnimation(pbarTime.Percentage, p, TimeSpan.FromSeconds(1));
+				var anim = new DoubleAnimation(pbarTime.Percentage, percent, TimeSpan.FromSeconds(1));
 				Timeline.SetDesiredFrameRate(anim, 10);
 				pbarTime.BeginAnimation(Common.CircularProgressBar.PercentageProperty, anim);
 			}
