@@ -1122,8 +1122,7 @@ namespace Drabera.Controls
 
 			var tag = btnTranslateWord.Tag as string;
 
-			string to;
-			to = (tag == "en") ? "fa" : "en";
+			string to = (tag == "en") ? "fa" : "en";
 
 			GoogleAPI.Translate(_myTextRange.Text, tag, to);
 
