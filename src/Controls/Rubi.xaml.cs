@@ -442,17 +442,17 @@ namespace Drabera.Controls
 		#endregion
 
 		#region メニュー Event
-		private void btnAdsense_Click(object sender, RoutedEventArgs e)
+		private void btnExpressions_Click(object sender, RoutedEventArgs e)
 		{
 			this.menuOnSelect(0);
 		}
 
-		private void btnExpressions_Click(object sender, RoutedEventArgs e)
+		private void btnWrite_Click(object sender, RoutedEventArgs e)
 		{
 			this.menuOnSelect(1);
 		}
 
-		private void btnWrite_Click(object sender, RoutedEventArgs e)
+		private void btnCalendar_Click(object sender, RoutedEventArgs e)
 		{
 			this.menuOnSelect(2);
 		}
@@ -462,7 +462,7 @@ namespace Drabera.Controls
 			this.menuOnSelect(3);
 		}
 
-		private void btnAbout_Click(object sender, RoutedEventArgs e)
+		private void btnExit_Click(object sender, RoutedEventArgs e)
 		{
 			this.menuOnSelect(4);
 		}
