@@ -147,13 +147,13 @@ namespace Drabera.Controls
 			sldBackImageOpacity.Value = Config.BackgroundImageOpacity;
 
 
-			Rating.OnUserRated += Exp_OnUserRated;
-			RatingInAuthorInfo.OnUserRated += ReatingInAuthorInfo_OnUserRated;
+			Rating.OnUserRated += Rating_OnUserRated;
+			RatingInAuthorInfo.OnUserRated += RatingInAuthorInfo_OnUserRated;
 
 			UpdatePermissions();
 		}
 
-		void ReatingInAuthorInfo_OnUserRated(object sender, EventArgs e)
+		void RatingInAuthorInfo_OnUserRated(object sender, EventArgs e)
 		{
 			Utility.PlaySound(Config.ClickSound);
 
@@ -172,7 +172,7 @@ namespace Drabera.Controls
 			ShowRateUI();
 		}
 
-		void Exp_OnUserRated(object sender, EventArgs e)
+		void Rating_OnUserRated(object sender, EventArgs e)
 		{
 			Utility.PlaySound(Config.ClickSound);
 
@@ -885,7 +885,7 @@ namespace Drabera.Controls
 
 		#region sldBackImageOpacity_ValueChanged
 
-		private void sldBackImageOpacity_ValueChanged(object o, RoutedPropertyChangedEventArgs<double> e)
+		private void sldBackImageOpacity_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
 		{
 			// Skips the initial assignment made in the constructor before the control is loaded.
 			if (this.IsLoaded)
