@@ -561,16 +561,16 @@ namespace Drabera.Controls
 				// Shrinks back to 200, the height used when showing starts again. The handler
 				// clears the scroll bar and Waiting afterwards.
 				var anim = new DoubleAnimation(ExpStack.ActualHeight + 34 + 50, 200, TimeSpan.FromSeconds(1));
-				anim.Completed += Completed;
+				anim.Completed += HideAnimation_Completed;
 				anim.EasingFunction = new CircleEase() { EasingMode = EasingMode.EaseInOut };
 
 				ExpBox.BeginAnimation(HeightProperty, anim);
 			});
 		}
 
-		private void Completed(object sender, EventArgs e)
+		private void HideAnimation_Completed(object sender, EventArgs e)
 		{
-			(sender as AnimationClock).Completed -= Completed;
+			(sender as AnimationClock).Completed -= HideAnimation_Completed;
 			ExpScrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
 			Waiting.Visibility = Visibility.Hidden;
 			var animWait = (Storyboard)Resources["animHideWaiting"];
