@@ -336,7 +336,7 @@ namespace Drabera.Controls
 			this.State = RubiState.Leave;
 
 			// しばらくしたら、ランダムキャラを表示させて戻ってくる
-			Runtime.CallAfter(Config.AfterReCharacterWait * 1000, new Action(this.reCharacter), false);
+			Runtime.CallAfter(Config.AfterReCharacterWait * 1000, this.reCharacter, false);
 		}
 
 		private void reCharacter()
