@@ -607,8 +607,7 @@ namespace Drabera.Controls
 			AdsManager.AdsData ads;
 			if (AdsManager.GetNext(out ads))
 			{
-				var content = ads.Content;
-				if (content == null) return false;
+				if (ads.Content == null) return false;
 
 				// A super ad opens in its own window and halts the ad rotation until that window
 				// closes; false is returned because nothing was placed over the list.
